@@ -198,7 +198,7 @@ namespace PSM_Pygmy_Lib
                 }
             }
 
-            FileInfo fi = new FileInfo(file);
+            FileInfo fi = new FileInfo(file.TrimStart('/'));
             mulMemUse += fi.Length;
 
             if (mpPlayer != null)

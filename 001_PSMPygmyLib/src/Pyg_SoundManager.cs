@@ -125,7 +125,7 @@ namespace PSM_Pygmy_Lib
 			// store the sound index for later playback
 			mpSoundDict.Add(miSoundCounter, sound);
 			
-			FileInfo fi = new FileInfo(file);
+			FileInfo fi = new FileInfo(file.TrimStart('/'));
 			// This totals file sizes on disk, not decoded memory.
 			mulMemUse+=fi.Length;
 			

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Sce.PlayStation.Core;
 
 using PSM_Pygmy_Lib;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 namespace DraraNex
 {

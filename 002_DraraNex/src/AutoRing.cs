@@ -1,8 +1,6 @@
 using System;
 using SecureString = System.String;
 using Sce.PlayStation.Core;
-using Sce.PlayStation.HighLevel.GameEngine2D;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using PSM_Pygmy_Lib;
 
 namespace DraraNex

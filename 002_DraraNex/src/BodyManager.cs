@@ -3,7 +3,7 @@ using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Pyg_Graphics;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 
 namespace DraraNex
 {

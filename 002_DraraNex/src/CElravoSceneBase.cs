@@ -5,6 +5,8 @@ namespace DraraNex
 {
 	public abstract class CElravoSceneBase : PSM_Pygmy_Lib.Pyg_Scene
 	{
+		protected const int STEP_RUNNING = STATE_RUNNING;
+
 		/// <summary>
 		/// Each scene frees its own textures.
 		/// </summary>

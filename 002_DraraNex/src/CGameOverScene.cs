@@ -73,7 +73,7 @@ namespace DraraNex
 			mpScreenTapListener = new Pyg_GestureListener();
 			mpScreenTapListener.Init(new Pyg_RectF(0, 0, Pyg_Graphics.mpInstance.GContext.Screen.Width - 1, Pyg_Graphics.mpInstance.GContext.Screen.Height - 1));
 			GestureEvent_TapUp tapDelegate = new GestureEvent_TapUp(TapUpHandler);
-			mpScreenTapListener.EnableDetector(DetectorType.DETECTOR_TAP);
+			mpScreenTapListener.EnableDetector(DetectorType.TapDetector);
 			mpScreenTapListener.RegisterDelegate(tapDelegate);
 
 			//スプライト

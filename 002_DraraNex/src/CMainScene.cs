@@ -254,10 +254,10 @@ namespace DraraNex{
 
 			// Every detector the handlers below depend on must be enabled, or its events never
 			// arrive. Pinch is enabled even though its handler is empty.
-			mpScreenTapListener.EnableDetector(DetectorType.DetectorTypeLongPress);
-			mpScreenTapListener.EnableDetector(DetectorType.DetectorTypeTap);
-			mpScreenTapListener.EnableDetector(DetectorType.DetectorTypeDrag);
-			mpScreenTapListener.EnableDetector(DetectorType.DetectorTypePinch);
+			mpScreenTapListener.EnableDetector(DetectorType.LongPressDetector);
+			mpScreenTapListener.EnableDetector(DetectorType.TapDetector);
+			mpScreenTapListener.EnableDetector(DetectorType.DragDetector);
+			mpScreenTapListener.EnableDetector(DetectorType.PinchDetector);
 
 			
 			

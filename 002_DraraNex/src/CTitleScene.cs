@@ -66,7 +66,7 @@ namespace DraraNex
 			// to the console here and do not skip the logos.
 			mpScreenTapListener.Init(new Pyg_RectF(0, 0, Pyg_Graphics.mpInstance.GContext.Screen.Width - 1, Pyg_Graphics.mpInstance.GContext.Screen.Height - 1));
 			GestureEvent_TapUp tapDelegate = new GestureEvent_TapUp(TapUpHandler);
-			mpScreenTapListener.EnableDetector(DetectorType.DETECTOR_TAP);
+			mpScreenTapListener.EnableDetector(DetectorType.TapDetector);
 			mpScreenTapListener.RegisterDelegate(tapDelegate);
 			Pyg_TouchInput.RegisterGestureListener(mpScreenTapListener);
 			

@@ -1,7 +1,6 @@
 using System;
 using Sce.PlayStation.Core;
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Loaders;
 
 namespace DraraNex
 {

@@ -1,4 +1,3 @@
-using PSMLib;
 using Sce.PlayStation.Core;
 
 namespace DraraNex

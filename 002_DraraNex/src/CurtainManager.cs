@@ -2,9 +2,7 @@ using System;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Input;
-using PSM_Pygmy_Lib.Pyg_Base;
-using PSM_Pygmy_Lib.Pyg_Graphics;
-using PSM_Pygmy_Lib.Pyg_Scene;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 
 namespace DraraNex
 {

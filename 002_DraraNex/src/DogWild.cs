@@ -995,15 +995,15 @@ namespace DraraNex
 			}
 			if (mFlip)
 			{
-				mSprite.UpdateHead(mPos.X - (mBodySize[0] - head_ofs[0]) * mScale + mHeadSize[0] * mScale + head_ofs2[0], mPos.Y - (float)head_ofs[1] * mScale - (float)body_ofs[1] * mScale, (float)mHeadSize[0], (float)mHeadSize[1], mScale, 0f, ptn_f_num[anm_ptn_f, anm_ptn_f2, 0], ptn_f_num[anm_ptn_f, anm_ptn_f2, 1], mFlip);
+				mSprite.UpdateHead(mPos.X - (mBodySize[0] - head_ofs[0]) * mScale + mHeadSize[0] * mScale + head_ofs2[0], mPos.Y - (float)head_ofs[1] * mScale - (float)body_ofs[1] * mScale, mHeadSize[0], mHeadSize[1], mScale, 0f, ptn_f_num[anm_ptn_f, anm_ptn_f2, 0], ptn_f_num[anm_ptn_f, anm_ptn_f2, 1], mFlip);
 			}
 			else
 			{
-				mSprite.UpdateHead(mPos.X - (float)head_ofs[0] * mScale + head_ofs2[0], mPos.Y - (float)head_ofs[1] * mScale - (float)body_ofs[1] * mScale, (float)mHeadSize[0], (float)mHeadSize[1], mScale, 0f, ptn_f_num[anm_ptn_f, anm_ptn_f2, 0], ptn_f_num[anm_ptn_f, anm_ptn_f2, 1], mFlip);
+				mSprite.UpdateHead(mPos.X - (float)head_ofs[0] * mScale + head_ofs2[0], mPos.Y - (float)head_ofs[1] * mScale - (float)body_ofs[1] * mScale, mHeadSize[0], mHeadSize[1], mScale, 0f, ptn_f_num[anm_ptn_f, anm_ptn_f2, 0], ptn_f_num[anm_ptn_f, anm_ptn_f2, 1], mFlip);
 			}
 			if (mFlip)
 			{
-				mSprite.UpdateBody(mPos.X + (float)body_ofs[0] - (mBodySize[0] - mHeadSize[0]) * mScale + head_ofs2[0] / 2f, mPos.Y + body_ofs[1], (float)mBodySize[0], (float)mBodySize[1], mScale, 0f, ptn_b_num[anm_ptn_b, anm_ptn_b2, 0], ptn_b_num[anm_ptn_b, anm_ptn_b2, 1], mFlip);
+				mSprite.UpdateBody(mPos.X + (float)body_ofs[0] - (mBodySize[0] - mHeadSize[0]) * mScale + head_ofs2[0] / 2f, mPos.Y + body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0f, ptn_b_num[anm_ptn_b, anm_ptn_b2, 0], ptn_b_num[anm_ptn_b, anm_ptn_b2, 1], mFlip);
 				return;
 			}
 			mSprite.UpdateBody(mPos.X + (float)body_ofs[0] + head_ofs2[0] / 2f, mPos.Y + body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0f, ptn_b_num[anm_ptn_b, anm_ptn_b2, 0], ptn_b_num[anm_ptn_b, anm_ptn_b2, 1], mFlip);

@@ -6,7 +6,6 @@ using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
 
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Particle_Sys;
 
 namespace DraraNex
 {

@@ -4,7 +4,6 @@ using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Input;
 
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Particle_Sys;
 
 using DraraNex;
 

@@ -1,4 +1,3 @@
-using Pyg_Base;
 
 namespace DraraNex
 {

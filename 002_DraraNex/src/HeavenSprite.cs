@@ -1,5 +1,5 @@
 using Sce.PlayStation.Core;
-using PSM_Pygmy_Lib.Pyg_Graphics;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 namespace DraraNex
 {
 	public class HeavenSprite :BaseSprite

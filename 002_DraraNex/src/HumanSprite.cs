@@ -1,5 +1,4 @@
-using PSM_Pygmy_Lib.Pyg_Graphics;
-using Pyg_Base;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 
 namespace DraraNex
 {

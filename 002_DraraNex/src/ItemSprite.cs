@@ -1,7 +1,7 @@
 using System;
 using Sce.PlayStation.Core;
 
-using PSM_Pygmy_Lib.Pyg_Graphics;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 namespace DraraNex
 {
 	public class ItemSprite :BaseSprite

@@ -1,7 +1,6 @@
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Graphics;
-using Sce.PlayStation.HighLevel.GameEngine2D;
 using PSM_Pygmy_Lib;
 
 namespace DraraNex
@@ -30,6 +29,11 @@ namespace DraraNex
 		Stand,
 		Move,
 		Jump,
+		FUJI = 0,
+		FROZEN = 1,
+		SUMMON = 2,
+		BUFF = 3,
+		FLY = 4,
 	}
 	
 	/// <summary>
@@ -134,6 +138,42 @@ namespace DraraNex
 		STATE_RELEASED,
 		STATE_IDLE,
 	}
+
+	/// <summary>
+	/// シーン番号とシーン状態.
+	/// </summary>
+	public class CScene
+	{
+		public enum SCENE { LOGO = 1, TITLE = 2, MAIN = 3, GAME_OVER = 7 }
+		public enum SCENE_STATE { STOP = 0, RENDERING = 2, LOADING = 3, PAUSE_AND_RENDERING = 4 }
+	}
+
+	public enum DogAniPtn { STAND = 0, SCRATCH, WALK, SLEEP, JUMP, WEAKNESS, SIT, HOLE, MARKING, HUNGRY, EAT, UNKO }
+
+	public enum FacePtn { NORMAL = 0, SNIF, PEACE, SUSUMET, TABERU, SEMERU, HUNGRY, DEAD, TABERU_2, EVIL }
+
+	public static class DogState { public const int State0 = 0, State1 = 1, Dead = -1; }
+
+	public static class DIRECT { public const int Straight = 0, Right = 1, Left = 2; }
+
+	public enum CURTAIN { LEFT = 0, RIGHT = 3 }
+
+	public static class eDir { public const int Left = 0, Right = 3; }
+
+	public enum BodyType { ROUND = 0, FAT = 111, MINI = 222, FLY = 333 }
+
+	public static class eState { public const int Inactive = -2, Dead = -1; }
+
+	public static class App
+	{
+		public static class Attr { public const int Normal = 0, Fire = 1, Aqua = 2; }
+	}
+
+	public static class ParaState { public const int Reside = 0; }
+
+	public static class Grow { public const int D_3 = 2; }
+
+	public enum USE_CABIN_TYPE { Firers = 1 }
 
 	public delegate void ButtonEvent_TouchUp( Vector2 v2StartPos, Vector2 v2EndPos, int iBtnIndex );
 }

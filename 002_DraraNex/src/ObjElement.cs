@@ -1,6 +1,5 @@
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Pyg_Graphics;
-using PSM_Pygmy_Lib.Pyg_Input;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;

@@ -2,7 +2,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 
 using PSM_Pygmy_Lib;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 namespace DraraNex
 {

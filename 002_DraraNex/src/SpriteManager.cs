@@ -2663,7 +2663,7 @@ namespace DraraNex
 			return obj;
 		}
 		
-		public BaseElravo CheckCharacterDog(BaseElravo obj,int type)
+		public BaseElravo CheckCharacterDog(BaseElravo obj,int type = 0)
 		{
 			if(type == 0)//対キャラクター
 			{

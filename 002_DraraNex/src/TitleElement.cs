@@ -1,6 +1,4 @@
 using Sce.PlayStation.Core;
-using Sce.PlayStation.HighLevel.GameEngine2D;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 using PSM_Pygmy_Lib;
 

@@ -1,7 +1,5 @@
 using System;
 using Sce.PlayStation.Core;
-using PSM_Pygmy_Lib.Pyg_Graphics;
-using PSM_Pygmy_Lib.Pyg_Graphics.Effect;
 namespace DraraNex
 {
 	/// <summary>

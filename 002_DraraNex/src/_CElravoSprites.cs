@@ -314,7 +314,7 @@ namespace DraraNex
 	}
 
 	// テクスチャType
-	public enum SpriteType
+	public enum SpriteTexType
 	{
 		SPRITE_TEX_TEST = 0,
 		SPRITE_TEX_MAX
@@ -542,8 +542,8 @@ namespace DraraNex
 			mpListener.RegisterDelegate(mpdelTU);
 			mpListener.RegisterDelegate(mpdelTapUp);
 			
-			mpListener.EnableDetector(DetectorType.DETECT_TOUCH);
-			mpListener.EnableDetector(DetectorType.DETECT_TAP);
+			mpListener.EnableDetector(DetectorType.TouchUpDetector);
+			mpListener.EnableDetector(DetectorType.TapDetector);
 			
 			Pyg_TouchInput.RegisterGestureListener(mpListener);
 		}
