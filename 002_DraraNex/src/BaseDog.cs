@@ -1,11 +1,7 @@
 using System;
 using PSM_Pygmy_Lib;
-using PSM_Pygmy_Lib.Pyg_Graphics;
-using PSM_Pygmy_Lib.Pyg_Utilitys;
-using PSM_Pygmy_Lib.Pyg_Time;
-using PSM_Pygmy_Lib.Pyg_Structs;
+using static PSM_Pygmy_Lib.Pyg_Graphics;
 using Sce.PlayStation.Core;
-using PSM_Pygmy_Lib.Pyg_Input;
 
 namespace DraraNex
 {

@@ -2,9 +2,6 @@ using System;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
-using Sce.PlayStation.HighLevel.GameEngine2D;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
-using PSM_Pygmy_Lib.Pyg_Graphics;
 using PSM_Pygmy_Lib;
 
 namespace DraraNex
