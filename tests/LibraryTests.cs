@@ -11,9 +11,9 @@ namespace DraraNex.Tests
     // The rules of the library that the game's jobs rest on: gestures, textures, shaders.
     public class LibraryTests
     {
-        static LibraryTests()
+        public LibraryTests()
         {
-            if (Pyg_Graphics.mpInstance == null)
+            if (Pyg_Graphics.mpInstance == null || Pyg_Graphics.mpInstance.GContext == null)
                 new Pyg_Graphics().Init(PixelFormat.Rgba, PixelFormat.Depth24Stencil8);
         }
 
