@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using PSM_Pygmy_Lib;
 using Sce.PlayStation.Core.Audio;
@@ -20,10 +22,7 @@ namespace DraraNex.Tests
         // A fresh program; keepSave leaves the save file of the previous boot in place.
         public static void Boot(bool keepSave = false)
         {
-            if (App != null && ElravoApp.mpInstance == App)
-                App.Term();
-            if (Pyg_MusicManager.mpInstance != null)
-                Pyg_MusicManager.mpInstance.Destroy();
+            Shutdown();
             if (!keepSave || Documents == null)
                 Documents = Path.Combine(Path.GetTempPath(), "draranex-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PSM_NO_PACING", "1");
@@ -34,6 +33,21 @@ namespace DraraNex.Tests
             Bgm.Played.Clear();
             App = new ElravoApp_ST();
             App.Initialize();
+        }
+
+        // Frees the previous program's singletons (its scene is dropped, as the device drops an
+        // ended app), and the listeners its buttons left.
+        public static void Shutdown()
+        {
+            App = null;
+            Pyg_Text.Destroy();
+            if (Pyg_SoundManager.mpInstance != null)
+                Pyg_SoundManager.mpInstance.Destroy();
+            if (Pyg_MusicManager.mpInstance != null)
+                Pyg_MusicManager.mpInstance.Destroy();
+            var listeners = typeof(Pyg_TouchInput).GetField("mpGestureListenerList", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (Pyg_GestureListener listener in ((List<Pyg_GestureListener>)listeners.GetValue(null)).ToArray())
+                Pyg_TouchInput.DeregisterGestureListener(listener);
         }
 
         // One pass of Run's loop.

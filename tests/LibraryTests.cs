@@ -13,6 +13,7 @@ namespace DraraNex.Tests
     {
         public LibraryTests()
         {
+            Game.Shutdown();
             if (Pyg_Graphics.mpInstance == null || Pyg_Graphics.mpInstance.GContext == null)
                 new Pyg_Graphics().Init(PixelFormat.Rgba, PixelFormat.Depth24Stencil8);
         }
