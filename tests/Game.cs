@@ -102,6 +102,14 @@ namespace DraraNex.Tests
             Frames(2);
         }
 
+        // From the title, a tap on Start and no other input, until play shows.
+        public static void ToPlay(bool keepSave = false)
+        {
+            ToTitle(keepSave);
+            Tap(716, 470);
+            Until(() => UIManager.mpInstance.mState == 2);
+        }
+
         // Plays a touch script ("OFFSET STATUS X Y" lines, frames counted from now) to its end.
         public static void Touches(string script)
         {
