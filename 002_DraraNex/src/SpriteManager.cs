@@ -254,6 +254,7 @@ namespace DraraNex
 					mAnmSprite[num] = null;
 				}
 			}
+			mPlayerAnimId = -1;
 		}
 		
 		// オブジェクトの削除

@@ -2561,6 +2561,7 @@ namespace DraraNex
 			}
 			if(isTutorial == true) return;
 			isTitleElement = false;
+			FrameCount = DayCount = mDate_s = 0;
 			mBaseStart.mState = 1;
 			mStateTitle = 1;
 			// The UI alpha is set to 0 here, so the game UI starts hidden.

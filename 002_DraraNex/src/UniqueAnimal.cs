@@ -190,6 +190,7 @@ namespace DraraNex
 				mPreCount = 0;
 				mActive = false;
 				mRender = false;
+				SpriteManager.mpInstance.mPlayerAnimId = -1;
 
 				Pyg_SoundManager.mpInstance.PlaySound(CSoundEffects.face1_Wav);
 
