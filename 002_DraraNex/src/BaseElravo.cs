@@ -348,6 +348,9 @@ namespace DraraNex
                     break;
                 case 3:
                     isSuna = true;
+                    mTarget.Y = grnd_h + mBodySize[1];
+                    mTagWait = 60;
+                    mWait = 0;
                     break;
                 case 4:
                     // Mode 4 sits first. It escalates to sleep only once already sitting, or when
