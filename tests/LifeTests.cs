@@ -251,6 +251,22 @@ namespace DraraNex.Tests
             Assert.False(deer.isDead);
         }
 
+        // Issue 11: the title pet of the second title took no slot the touches reach.
+        [Fact]
+        public void AfterAGameEndsTheNewTitlePetSitsOnAFlickDown()
+        {
+            Game.ToPlay();
+            GiveUpToResults();
+            ResultsToTitle();
+            Game.Frames(2);
+            var pet = Assert.IsType<TitleElravo>(Sprites.mSprite[UI.mTitleDogID]);
+            Sound.Played.Clear();
+
+            Game.Touches("0 Down 300 230\n1 Move 300 280\n2 Move 300 330\n3 Up 300 330");
+            Assert.True(pet.isSit);
+            Assert.Contains("face5.wav", Sound.Played);
+        }
+
         [Fact]
         public void GiveUpIsIgnoredWhileTheGameStartsAndDuringTheEnding()
         {

@@ -7,7 +7,7 @@ namespace DraraNex
 	/// <summary>
 	/// The pet on the title, chained at its start position and outside the 8x8 world (mStg -1, so it
 	/// is drawn only while mViewTargrt is -1). Taps and flicks reach it through the BaseElravo
-	/// SetTargetPos and SetMode as long as it is the player slot. When the start chain ends,
+	/// SetTargetPos and SetMode, since Init makes it the player slot. When the start chain ends,
 	/// ChainSprite sets mState 1 and the pet hands over to play: it picks the area, creates the
 	/// player pet in its place, opens the curtain and removes itself.
 	/// </summary>
@@ -109,6 +109,9 @@ namespace DraraNex
 			mHeadSize[1] = mSprite.GetHead().GetTileHeight(0);
 			mBodySize[0] = mSprite.GetBody().GetTileWidth(0);
 			mBodySize[1] = mSprite.GetBody().GetTileHeight(0);
+			
+			// Taps and flicks on the title reach the player slot, which a past game left at -1.
+			SpriteManager.mpInstance.mPlayerId = mId;
 		}
 		
 		/// <summary>
