@@ -68,8 +68,7 @@ namespace PSM_Pygmy_Lib
 		public void RemoveBatch( Pyg_BatchBase pBatch )
 		{
 			bool bRemove = false;
-			// Contains reads the main list without taking its lock.
-			bRemove = mpBatchList.Contains( pBatch );
+			lock ( mpoBatchMgrMutex_MainList ) bRemove = mpBatchList.Contains( pBatch );
 			
 			if ( bRemove )
 			{
@@ -88,6 +87,7 @@ namespace PSM_Pygmy_Lib
 		{
 			List< Pyg_BatchBase > pRemove = new List< Pyg_BatchBase >();
 
+			lock ( mpoBatchMgrMutex_DestroyList )
 			foreach ( Pyg_BatchBase pBatch in mpBatchDestroyList )
 			{
 				bool bPrimsLeftToRender = false;
@@ -125,6 +125,7 @@ namespace PSM_Pygmy_Lib
 
 			// Removal is collected first because the list cannot be changed while foreach walks
 			// it.
+			lock ( mpoBatchMgrMutex_DestroyList )
 			foreach ( Pyg_BatchBase pBatch in pRemove )
 			{
 				mpBatchDestroyList.Remove( pBatch );
@@ -132,7 +133,7 @@ namespace PSM_Pygmy_Lib
 
 			foreach ( Pyg_BatchBase pBatch in pRemove )
 			{
-				mpBatchList.Remove( pBatch );
+				lock ( mpoBatchMgrMutex_MainList ) mpBatchList.Remove( pBatch );
 				// Dispose comes after removal from the main list, so a flush never reaches a
 				// disposed batch.
 				pBatch.Dispose();
