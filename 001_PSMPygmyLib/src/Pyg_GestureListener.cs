@@ -664,6 +664,8 @@ namespace PSM_Pygmy_Lib
 					else
 					// otherwise go back to idle
 					{
+						RemoveHistory(pData.muiTrackingID);
+						RemovePinchFinger(pData.muiTrackingID);
 						meState = ListenerState.IDLE;
 					}
 				}
@@ -694,8 +696,8 @@ namespace PSM_Pygmy_Lib
 			{
 				if (pData.mpStatus == TouchStatus.Down)
 				{
-					// Both branches do the same thing. The first one also takes the free slot for
-					// the new finger, so a later pinch pairs it with itself.
+					// The slot holds the dragging finger. If it is free, the new finger takes it,
+					// so a later pinch pairs it with itself.
 					if (muiOtherFingerDownID == 0)
 					{
 						muiOtherFingerDownID = pData.muiTrackingID;
@@ -714,7 +716,7 @@ namespace PSM_Pygmy_Lib
 					{
 						if (mbPinchEnabled)
 						{
-							CallEvent_DragEnd(pData.muiTrackingID);
+							CallEvent_DragEnd(muiOtherFingerDownID);
 							CallEvent_PinchStart(pData.muiTrackingID);
 							meState = ListenerState.WAITING_PINCH_UP;
 							return;
