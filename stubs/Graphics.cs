@@ -14,7 +14,7 @@ namespace Sce.PlayStation.Core.Graphics
     public enum BlendFuncMode { Add }
     public enum BlendFuncFactor { SrcAlpha, OneMinusSrcAlpha }
     public enum ClearMask { All }
-    public enum StencilFuncMode { Never }
+    public enum StencilFuncMode { Never, Always }
     public enum StencilOpMode { Keep, Replace }
 
     public class FrameBuffer

@@ -88,7 +88,7 @@ namespace PSM_Pygmy_Lib
 			GraphicsContext gfxContext = Pyg_Graphics.mpInstance.GContext;
 
 			gfxContext.Enable(EnableMode.StencilTest);
-			gfxContext.SetStencilFunc(StencilFuncMode.Never, 1, 0xFF, 0xFF); 
+			gfxContext.SetStencilFunc(StencilFuncMode.Always, 1, 0xFF, 0xFF); 
 			gfxContext.SetStencilOp(StencilOpMode.Keep, StencilOpMode.Keep, StencilOpMode.Replace);
 			
 		}
