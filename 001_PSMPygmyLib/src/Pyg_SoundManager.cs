@@ -140,7 +140,7 @@ namespace PSM_Pygmy_Lib
 		/// <summary>
 		/// Always moves at least one channel forward from the last one used. It takes that channel
 		/// if it is empty or interruptable, and otherwise skips to the next. If every channel is
-		/// non-interruptable and still playing, it spins and never returns.
+		/// non-interruptable and still playing, it takes the channel it started from after one full pass.
 		/// </summary>
 		public void FindValidChannel()
 		{
@@ -148,6 +148,7 @@ namespace PSM_Pygmy_Lib
 			if( miCurIdx > (miMaxChannels-1) ) miCurIdx = 0;
 			
 			bool validChannel = false;
+			int iChecked = 0;
 			while( validChannel==false )
 			{
 				if( mprgChannels[miCurIdx].mpPlayer == null ) 
@@ -169,6 +170,7 @@ namespace PSM_Pygmy_Lib
 							miCurIdx++;
 							if( miCurIdx > (miMaxChannels-1)) miCurIdx = 0;
 							validChannel = false;
+							if( ++iChecked >= miMaxChannels ) validChannel = true;
 						}
 					}
 				}
