@@ -23,15 +23,18 @@ namespace PSM_Pygmy_Lib
 
 			// Each pass consumes one frame's wait time, so one large step can skip several frames.
 			// The loop ends when CheckFrameTime returns -1. If a frame's wait is zero, or the
-			// animation holds on its last frame, the leftover time never drops, so the loop does
-			// not end.
+			// animation holds on its last frame, the leftover time does not drop, so the loop stops
+			// and the remaining time carries over to the next update.
 			while(fLeftOverTime > 0)
 			{
+				float fTimeBefore = mfTimeWaited;
 				bMovingToNextFrame = mpCurAnim.CheckFrameTime(miCurFrame, mfTimeWaited, out fLeftOverTime);
 				if(bMovingToNextFrame)
 				{
 					miCurFrame = mpCurAnim.GetNextFrameNum(miCurFrame);
 					mfTimeWaited = fLeftOverTime; // start this from hear on out, so we consume the time we just left over
+					if(fLeftOverTime >= fTimeBefore)
+						break;
 				}
 			}
 		}
