@@ -155,8 +155,7 @@ namespace PSM_Pygmy_Lib
 			}
 			if( bFound )
 			{
-				// Throws if the sprite is already queued for removal.
-				mpDestroyDict.Add( strSpriteName, pSpriteToAdd );
+				mpDestroyDict[ strSpriteName ] = pSpriteToAdd;
 			}
 		}
 		
@@ -174,7 +173,7 @@ namespace PSM_Pygmy_Lib
 			}
 			if( bFound )
 			{
-				mpDestroyDict.Add( pParamSpriteKeyName, pSpriteToAdd );
+				mpDestroyDict[ pParamSpriteKeyName ] = pSpriteToAdd;
 			}
 		}
 		
@@ -189,7 +188,7 @@ namespace PSM_Pygmy_Lib
 			}
 			foreach( KeyValuePair<string, Pyg_TileSprite> pair in pSpritesToMove )
 			{
-				mpDestroyDict.Add( pair.Key, pair.Value );
+				mpDestroyDict[ pair.Key ] = pair.Value;
 			}
 		}
 		
