@@ -133,8 +133,8 @@ namespace PSM_Pygmy_Lib
 		// Static Text
 		private static CStaticText[] 		mpStaticTextList 		= new CStaticText[MAX_STATIC_TEXTS];
 		/// <summary>
-		/// Keyed by text alone, so the same string at another font size cannot have its own entry.
-		/// Adding it throws from Dictionary.Add.
+		/// Keyed by text alone, so the same string at another font size replaces the mapping.
+		/// The older slot stays in the list until it is evicted.
 		/// </summary>
 		private static Dictionary<string, int> mpDictStaticTextLookup = new Dictionary<string, int>();
 		
@@ -197,7 +197,9 @@ namespace PSM_Pygmy_Lib
 			// only references to them.
 			Pyg_Graphics.mpInstance.mpBatchMgr.RemoveBatch( mpStaticTextList[id].mpBatchRef );
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture( mpStaticTextList[id].miTexID );
-			mpDictStaticTextLookup.Remove( mpStaticTextList[id].mstrText );
+			int mappedIdx;
+			if( mpDictStaticTextLookup.TryGetValue( mpStaticTextList[id].mstrText, out mappedIdx ) && mappedIdx == id )
+				mpDictStaticTextLookup.Remove( mpStaticTextList[id].mstrText );
 			mpStaticTextList[id] = null;
 		}
 		
@@ -510,7 +512,7 @@ namespace PSM_Pygmy_Lib
 						miCurStaticTextIndex = 0;
 				}
 				
-				mpDictStaticTextLookup.Add(text, sidx);
+				mpDictStaticTextLookup[text] = sidx;
 				return sidx;
 			}
 		}
