@@ -365,7 +365,7 @@ namespace DraraNex
                             {
                                 // While in range, one attack goes out every 61 frames: mWait is
                                 // set to 60 and counted down to 0.
-                                if (mObj.mWait == 0)
+                                if (mObj.mWait <= 0)
                                 {
                                     mObj.mWait = 60;
 
@@ -443,7 +443,7 @@ namespace DraraNex
                             }
                             else
                             {
-                                if (mObj.mWait == 0)
+                                if (mObj.mWait <= 0)
                                 {
                                     mObj.mWait = 60;
 
