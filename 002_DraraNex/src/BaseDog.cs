@@ -2370,6 +2370,12 @@ namespace DraraNex
            
 
             mPreObj = null;
+            if (mHoldSprite != null)
+            {
+                mHoldSprite.isHold = false;
+                mHoldSprite.mHoldOwner = null;
+                mHoldSprite.mAcc.Y = 0;
+            }
             mHoldSprite = null;
             mHoldDog = null;
             isCatch = false;
@@ -2543,6 +2549,12 @@ namespace DraraNex
             mStateF = ElravoFState.Normal;
 
             mPreObj = null;
+            if (mHoldSprite != null)
+            {
+                mHoldSprite.isHold = false;
+                mHoldSprite.mHoldOwner = null;
+                mHoldSprite.mAcc.Y = 0;
+            }
             mHoldSprite = null;
             mHoldDog = null;
             isCatch = false;
