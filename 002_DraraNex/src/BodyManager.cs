@@ -500,25 +500,38 @@ namespace DraraNex
 							// 毒でなければ
 							if( !mFood[i].isPoison)
 							{
+								int u = i;
+								if( mUnk[i].mActive)
+								{
+									for( int k=0; k < UNK_MAX; k++)
+									{
+										if( !mUnk[k].mActive)
+										{
+											u = k;
+											break;
+										}
+									}
+								}
+								
 								// オブジェクトの場合
 								if( mFood[i].mInfo[5] >= 50)
 								{
 									// Waste type comes from mInfo[5]: 50 and up gives 0, 30..49
 									// gives 1, 15..29 gives 2, and anything lower gives 3. For
 									// example, 40 gives type 1.
-									mUnk[i].mTypeUnk	= 0;
+									mUnk[u].mTypeUnk	= 0;
 								}
 								else if( mFood[i].mInfo[5] >= 30)
 								{
-									mUnk[i].mTypeUnk	= 1;
+									mUnk[u].mTypeUnk	= 1;
 								}
 								else if( mFood[i].mInfo[5] >= 15)
 								{
-									mUnk[i].mTypeUnk	= 2;
+									mUnk[u].mTypeUnk	= 2;
 								}
 								else
 								{
-									mUnk[i].mTypeUnk	= 3;
+									mUnk[u].mTypeUnk	= 3;
 								}
 								
 								if( mFood[i].mFoodType != 0)
@@ -532,11 +545,11 @@ namespace DraraNex
 									mFood[i].mObjSpr.Destroy();
 								}
 								
-								// The waste slot shares index i with the food slot. This relies on
-								// FOOD_MAX and UNK_MAX both being 10.
-								mUnk[i].SetUnk();
-								mUnk[i].mActive		= true;
-								mUnk[i].mRender		= true;
+								// The waste slot shares index i with the food slot when that slot
+								// is free; otherwise the first free waste slot is used.
+								mUnk[u].SetUnk();
+								mUnk[u].mActive		= true;
+								mUnk[u].mRender		= true;
 							}
 							// 毒だった
 							else
@@ -914,10 +927,10 @@ namespace DraraNex
 					// 適当でいい
 					mElement[i].mRow	= 0;
 
+					// mAttr is set to 0 so the poison is handled as a gauge element.
+					mElement[i].mAttr	= 0;
 					mElement[i].mStep	= 0;
 					
-					// mAttr is not set here, so this relies on the slot still holding attr 0 from
-					// an earlier use.
 					mElement[i].SetTarget( new Vector2( mElementPoints[num].X, mElementPoints[num].Y - 10));
 					mElement[i].mActive	= true;
 					
