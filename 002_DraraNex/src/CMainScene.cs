@@ -693,6 +693,7 @@ public void TapUpHandler(Vector2 v2StartPos, Vector2 v2EndPos) {
 /// The start position is stored so that later moves keep holding the same point.
 /// </summary>
 public void LongPressStartHandler(Vector2 v2start) {
+	v2start = v2start.Multiply(ElravoApp.mpInstance.mDifScale);
 	mHoldTarget = v2start;
 		mSpMane.SetTarget (v2start);
 }
@@ -1319,8 +1320,7 @@ public void PinchStartHandler(Vector2 v2a, Vector2 v2b) {
 		}
 
 		/// <summary>
-		/// Removes textures by file-name key. Names that were never loaded are passed to
-		/// RemoveTexture as well.
+		/// Removes textures by file-name key.
 		/// </summary>
 		protected override void UnloadTextures () {
 		
@@ -1331,14 +1331,7 @@ public void PinchStartHandler(Vector2 v2a, Vector2 v2b) {
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodemutti5.png");
 			
 			
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg01.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg02.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg03.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg04.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg05.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg06.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg07.png");
-			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg08.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo_bg.png");
 			
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("zimen01.png");
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("zimen02.png");
@@ -1471,6 +1464,76 @@ public void PinchStartHandler(Vector2 v2a, Vector2 v2b) {
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("sh_water.png");
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("sh_wind.png");
 			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("sh_wood.png");
+			
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("nowloading.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo06.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo07.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo08.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo09.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo10.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo13.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo14.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("elravo15.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody03.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody05.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody06.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody09.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody10.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody11.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("rodebody13.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("hitokoma15.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("hitokoma16.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("hitokoma17.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("hitokoma18.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("hitokoma24.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kinomi01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kinomi02.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kinomi03.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kinomi04.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kinomi05.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("sh_base_2.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("sh_tex.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("angel1.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("angel2.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("map_icon.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("gass_1.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("gass_2.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("comp_come.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("air_color.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("all_para.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("yodare.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("tutorial.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("btn_tuto.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("unlock.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kage_title.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("result.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("stamp_maru.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("date_black.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("coment01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("light01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("light02.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("menu_head.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("facechange.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("child01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("child02.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("kukki.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("ring.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("result_txt.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("ed_board.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("ed_ita.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("ed_pygmy.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("woodhouse01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("woodhouse02.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("woodhouse03.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("woodhouse04.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("new.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("help_1.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("help_2.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("help_3.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("heart01.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("heart02.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("auto_water.png");
+			Pyg_Graphics.mpInstance.mpTextureMgr.RemoveTexture("poison.png");
 		}
 		
 		/// <summary>
