@@ -206,12 +206,14 @@ namespace DraraNex
 				PSM_Pygmy_Lib.Pyg_UniformFormat_M4 fUD = new PSM_Pygmy_Lib.Pyg_UniformFormat_M4();
 				fUD.mpm4WVP = PSM_Pygmy_Lib.Pyg_Graphics.mpInstance.mpm4PV;
 				mpBatch.SetUniformData(fUD);
+				AddQuad();
 				mpBatch.RenderQuads();
 			}
 			else
 			{
 				// Shared batches are drawn by their owner, so drawing here would duplicate or miss
 				// quads.
+				AddQuad();
 				System.Console.WriteLine("WARNING: Render call on button with shared batch instance. Call batch render manually!");
 			}
 		}
