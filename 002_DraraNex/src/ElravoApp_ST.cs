@@ -186,16 +186,19 @@ namespace DraraNex
 			// same object is initialized again below.
 			case (int)CScene.SCENE.LOGO:
 				break;
-			// Any other scene value clears the reference before the Initialize call that follows.
+			// Any other scene value clears the reference and ends the loop, so no scene is initialized.
 			default:
 				mpCurrentScene = null;
+				mbHalt = true;
 				break;
 			}
 
 			// Deferred graphics work left over from the teardown is flushed here, before the new
 			// scene starts loading its own resources.
 			Pyg_Graphics.mpInstance.ForceDeferredProcessing();
-			mpCurrentScene.Initialize ();
+			if( mpCurrentScene != null ) {
+				mpCurrentScene.Initialize ();
+			}
 		}
 
 		public void RestoreStandByScene ()
