@@ -893,7 +893,7 @@ namespace DraraNex
                     mSlideWindow[i].OfsX = mSlideX;
                     mSlideWindow[i].Update();
 
-                    if (mSlideItemTable[i] != null)
+                    if (mSlideItemTable[i] != null && CSaveData.mItemComp[i + (mThemeSlideSprite.mRow * 12)])
                     {
                         mSlideItemTable[i].OfsX = mSlideX;
                         mSlideItemTable[i].Update();
@@ -1096,9 +1096,9 @@ namespace DraraNex
             {
                 if (flg)
                 {
-                    // Forward is allowed from pages 0..4. The main layer shows the next page, the
+                    // Forward is allowed from pages 0..3. The main layer shows the next page, the
                     // slide layer the current one, and then the page number advances.
-                    if (mSlideX == 0 && mPageNo < 5)
+                    if (mSlideX == 0 && mPageNo < 4)
                     {
                         mSlideStep = 1;
                         SetSprite(mPageNo + 1);
@@ -1229,8 +1229,8 @@ namespace DraraNex
         }
 
         /// <summary>
-        /// Points the slide layer at page num. The item art comes from ids num*12 + i, but the
-        /// frame and the collected checks use slot i alone.
+        /// Points the slide layer at page num. The item art, the frame and the collected checks
+        /// all use ids num*12 + i.
         /// </summary>
         public void SetSlideSprite(int num)
         {
@@ -1239,7 +1239,7 @@ namespace DraraNex
             for (int i = 0; i < 12; i++)
             {
                 /// かけちゃわぶ
-                if (CSaveData.mItemComp[i])
+                if (CSaveData.mItemComp[i + (num * 12)])
                 {
                     mSlideWindow[i].pSprite = mWindowSpr[0];
                 }
@@ -1269,11 +1269,16 @@ namespace DraraNex
                 }
 
                 /// アイテム
-                if (CSaveData.mItemComp[i])
+                if (CSaveData.mItemComp[i + (num * 12)])
                 {
-                    // This assumes the slot's slide sprite exists. Initialize creates it only
-                    // where the page-0 flag was set, which is the same condition as the check
-                    // above.
+                    // Initialize creates the slot's slide sprite only where the page-0 flag was
+                    // set, so it is created here when missing.
+                    if (mSlideItemTable[i] == null)
+                    {
+                        mSlideItemTable[i] = new BaseSprite();
+                        mSlideItemTable[i].mScale = 0.5f;
+                        mSlideItemTable[i].Zdepth = 0.1003f;
+                    }
                     mSlideItemTable[i].pSprite = Pyg_Graphics.SpriteMgr.GetTileSprite(mTexFile[GalleryItemList.mTexId[i + (num * 12)]]);
                     mSlideItemTable[i].mCol = GalleryItemList.mTexPos[i + (num * 12)][0];
                     mSlideItemTable[i].mRow = GalleryItemList.mTexPos[i + (num * 12)][1];
@@ -1282,18 +1287,22 @@ namespace DraraNex
                     if (i < 3)
                     {
                         mSlideItemTable[i].mPos.X = (mSlideItemTable[i].mRange[0] / 4) + 71 + 130 * i;
+                        mSlideItemTable[i].mPos.Y = (mSlideItemTable[i].mRange[1] / 4) + 82;
                     }
                     else if (i < 6)
                     {
                         mSlideItemTable[i].mPos.X = (mSlideItemTable[i].mRange[0] / 4) + 71 + 130 * (i - 3);
+                        mSlideItemTable[i].mPos.Y = (mSlideItemTable[i].mRange[1] / 4) + 312;
                     }
                     else if (i < 9)
                     {
                         mSlideItemTable[i].mPos.X = (mSlideItemTable[i].mRange[0] / 4) + 541 + 130 * (i - 6);
+                        mSlideItemTable[i].mPos.Y = (mSlideItemTable[i].mRange[1] / 4) + 82;
                     }
                     else if (i < 12)
                     {
                         mSlideItemTable[i].mPos.X = (mSlideItemTable[i].mRange[0] / 4) + 541 + 130 * (i - 9);
+                        mSlideItemTable[i].mPos.Y = (mSlideItemTable[i].mRange[1] / 4) + 312;
                     }
                 }
             }
