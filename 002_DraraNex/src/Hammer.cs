@@ -252,7 +252,7 @@ namespace DraraNex
 			if (mHp <= 0)
 			{
 				mHp = 0; isDead = true;
-				SpriteManager.mpInstance.SetExp(100);
+				if (mStg != StageManger.mpInstance.mViewTargrt) { SpriteManager.mpInstance.SetExp(100); }
 			}
 		}
 	}
