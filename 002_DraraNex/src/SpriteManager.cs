@@ -303,6 +303,7 @@ namespace DraraNex
 		{
 			// A negative mPlayerId means no player dog, for example after addChrysalis clears it.
 			if(mPlayerId == -1) return;
+			if(mSprite[mPlayerId] == null) return;
 			mSprite[mPlayerId].mParaSprite = para;
 		}
 		// ダメージ
@@ -1721,6 +1722,7 @@ namespace DraraNex
 								if(flg)
 								{
 									ObjSprite obj = addElement(mObjSprite[i].mStg, 0, 5, 0);
+									if(obj == null) return true;
 									BodyManager.mpInstance.AddFood(obj);
 									obj.mActive = false;
 									obj.mRender = false;
@@ -2295,9 +2297,9 @@ namespace DraraNex
 		// ロデムの自動操縦設定
 		public void SetPlayerAuto()
 		{
-			if(mPlayerId != -1)
+			if(mPlayerId != -1 && mSprite[mPlayerId] != null)
 			{
-				// This assumes the player slot is still filled; it toggles autopilot on and off.
+				// This toggles autopilot on and off.
 				if(mSprite[mPlayerId].mUpdater == null)
 				{
 					mSprite[mPlayerId].mUpdater = new ElravoUpdater(mSprite[mPlayerId]);
@@ -2502,9 +2504,8 @@ namespace DraraNex
 				foreach(AnimalSprite spr in mAnmSprite)
 				{
 					if(spr == null) continue;
-					// An invulnerable animal anywhere in the array ends the whole check with
-					// false, even if it is on another stage.
-					if(spr.isMuteki)  return false;
+					// Invulnerable animals are skipped.
+					if(spr.isMuteki)  continue;
 					if(spr.mStg == coll.mStg)
 					{
 						if(coll.Contain2(spr.mPos.X + spr.OfsX,spr.mPos.Y + spr.OfsY,0.5f))
@@ -2697,7 +2698,7 @@ namespace DraraNex
 		{
 			for (int i = 0; i < SPRITE_MAX; i++) 
 			{
-				if(mAnmSprite[i] != null && !mAnmSprite[i].mPause)
+				if(mAnmSprite[i] != null && mAnmSprite[i].mActive && !mAnmSprite[i].mPause)
 				{
 					int ops1 = mAnmSprite[i].mOpsionType;
 					if(ops1 != -1 && ops1 < 7)
@@ -2709,7 +2710,7 @@ namespace DraraNex
 						for (int j = i; j < SPRITE_MAX; j++) 
 						{
 							if(i == j) continue;
-							if(mAnmSprite[j] != null && !mAnmSprite[j].mPause)
+							if(mAnmSprite[j] != null && mAnmSprite[j].mActive && !mAnmSprite[j].mPause)
 							{
 								int ops2 = mAnmSprite[j].mOpsionType;
 								if(ops2 != -1 && ops2 < 7 )
