@@ -154,7 +154,7 @@ public class Stage
 			int num =  CUtil.Rand % objNum;
 
 			foreach(var obj in mpObj){
-				if( obj.mWoodNo == num ){
+				if( obj != null && obj.mWoodNo == num ){
 					obj.Destroy();
 					// Removing while enumerating is only possible because of the break that
 					// follows. Without it the foreach would throw on the next step.
@@ -261,7 +261,9 @@ public class Stage
 	public void SetOfs(int x)
 	{
 		for(int i = 0 ; i < mpObj.Count ; i++){			
-			mpObj[i].QuakeOfsX = x;
+			if(mpObj[i] != null){
+				mpObj[i].QuakeOfsX = x;
+			}
 		}
 	}
 	/// <summary>
@@ -292,11 +294,14 @@ public class Stage
 		// The comparer truncates Y to int, so objects within one pixel compare equal and may swap
 		// order between sorts.
 		mpObj.Sort((ObjSprite a,ObjSprite b)=>{
+			if(a == null || b == null){
+				return (a == null ? 1 : 0) - (b == null ? 1 : 0);
+			}
 			return (int)a.mPos.Y - (int)b.mPos.Y;
 		});
 
 		for(int i = 0 ; i < mpObj.Count ; i++){
-			if(!mpObj[i].isHold){
+			if(mpObj[i] != null && !mpObj[i].isHold){
 				if(mpObj[i].mPos.Y > posY){
 					mpObj[i].Zdepth = 0.39f - 0.0001f * (float)i;
 				}else{
@@ -313,7 +318,9 @@ public class Stage
 		}
 		
 		for(int i = 0 ; i < mpAnm.Count ; i++){
-			mpAnm[i].Zdepth = 0.42f + 0.0001f * (float)i;
+			if(mpAnm[i] != null){
+				mpAnm[i].Zdepth = 0.42f + 0.0001f * (float)i;
+			}
 		}
 	}
 	/// <summary>
@@ -327,7 +334,7 @@ public class Stage
 			if(num <= 0){
 				break;
 			}
-			if(mpObj[i].isVanish){
+			if(mpObj[i] != null && mpObj[i].isVanish){
 				if(mpObj[i].mType == ObjectType.Nuts ){
 					mpObj[i].mHp = 0;
 					num--;
@@ -339,7 +346,7 @@ public class Stage
 			if(num <= 0){
 				break;
 			}
-			if(mpObj[i].isVanish){
+			if(mpObj[i] != null && mpObj[i].isVanish){
 				if(mpObj[i].mType == ObjectType.Wood) {
 					mpObj[i].mHp = 0;
 					num--;
@@ -351,7 +358,7 @@ public class Stage
 			if(num <= 0){
 				break;
 			}
-			if(mpObj[i].isVanish){
+			if(mpObj[i] != null && mpObj[i].isVanish){
 					mpObj[i].mHp = 0;
 					num--;
 			}
@@ -361,7 +368,7 @@ public class Stage
 			if(num <= 0){
 				return;
 			}
-			if(mpAnm[i].mType != ObjectType.Unique ){
+			if(mpAnm[i] != null && mpAnm[i].mType != ObjectType.Unique ){
 				if(mpAnm[i].mType != ObjectType.Sun ){
 					mpAnm[i].mHp = 0;
 					num--;
@@ -422,7 +429,7 @@ public class Stage
 			}
 		}
 		for(int i = 0 ; i < mpObj.Count ; i++){
-			if(mpObj[i].mType != ObjectType.Wave ) {
+			if(mpObj[i] != null && mpObj[i].mType != ObjectType.Wave ) {
 				// Airborne nuts and waves are not pushed. Anything with mPow of 20 or more takes
 				// half the push.
 				if(mpObj[i].mType == ObjectType.Nuts && !(mpObj[i].mGround)){
@@ -436,6 +443,9 @@ public class Stage
 			}
 		}
 		for(int i = 0 ; i < mpAnm.Count ; i++){
+			if(mpAnm[i] == null){
+				continue;
+			}
 			if(mpAnm[i].mPow >= 20){
 				mpAnm[i].AddVecX( mWindPow * 0.5f);
 			}else{
@@ -489,6 +499,7 @@ public class Stage
 						mpObj[i].mHp = mpObj[i].mHpMax;
 						if(flg){
 							ObjSprite obj = SpriteManager.mpInstance.addElement( mpObj[i].mStg,0 , 5, 0 ); 
+							if(obj == null) return true;
 							BodyManager.mpInstance.AddFood(obj);
 							obj.mActive = false;
 							obj.mRender = false;
@@ -930,8 +941,8 @@ public class Stage
 		posX = spr.mPos.X+spr.OfsX;
 		posY = spr.mPos.Y+spr.OfsY;
 		for(int i = 0 ; i < mpObj.Count ; i++ ){
-			// This reads mpObj[i] before the null check below, so a null slot throws here.
-			if(mpObj[i].mId == spr.mId ){
+			// Skips the sprite itself. Null slots are passed over by the check below.
+			if(mpObj[i] != null && mpObj[i].mId == spr.mId ){
 				continue;
 			}
 			if(mpObj[i] != null ){
@@ -1047,7 +1058,7 @@ public class Stage
 		float posX = spr.mPos.X + spr.OfsX;
 		float posY = spr.mPos.Y + spr.OfsY;
 		for(int i = 0 ; i < mpAnm.Count ; i++ ){
-			if(spr.mId != mpAnm[i].mId ){
+			if(mpAnm[i] != null && spr.mId != mpAnm[i].mId ){
 				if(mpAnm[i] != null && mpAnm[i].mActive && !mpAnm[i].mPause && mpAnm[i].mType != ObjectType.Unique && mpAnm[i].mType != ObjectType.Sun ){
 					if(mpAnm[i].mAttr == spr.mAttr){
 						if(mpAnm[i].Contain2(posX ,posY ,2.0f)){
