@@ -1243,6 +1243,9 @@ namespace DraraNex
 							mQuakeState = 0;
 						}
 					}
+					else {
+						mQuakeState = 0;
+					}
 				}
 			}
 			
@@ -1792,17 +1795,17 @@ namespace DraraNex
 						return 5;
 					}
 					
-					if ( SunStg[ i ] == stg + 7 && (stg+7)%8 != 0)
+					if ( SunStg[ i ] == stg + 7 && stg%8 != 0)
 					{
 						return 6;
 					}
 					
-					if ( SunStg[ i ] == stg - 1 && (stg-1)%8 != 0)
+					if ( SunStg[ i ] == stg - 1 && stg%8 != 0)
 					{
 						return 7;
 					}
 	
-					if ( SunStg[ i ] == stg - 9 && (stg-9)%8 != 0)
+					if ( SunStg[ i ] == stg - 9 && stg%8 != 0)
 					{
 						return 8;
 					}
