@@ -1838,8 +1838,8 @@ namespace DraraNex
 		}
 		
 		/// <summary>
-		/// Returns from the result or ending to the title. This needs SetResult to have run first,
-		/// because mResultCome, mResultBase and mResultStamp are destroyed without a null check.
+		/// Returns from the result or ending to the title. mResultCome, mResultBase and
+		/// mResultStamp are destroyed only if SetResult built them.
 		/// </summary>
 		public void SetTitle()
 		{
@@ -1856,7 +1856,7 @@ namespace DraraNex
 				}
 			}
 			
-			mResultCome.Destroy();
+			if(mResultCome != null) mResultCome.Destroy();
 			mResultCome = null;
 			for(int i=0; i<2; i++)
 			{
@@ -1867,9 +1867,9 @@ namespace DraraNex
 				}
 			}
 
-			mResultBase.Destroy();
+			if(mResultBase != null) mResultBase.Destroy();
 			mResultBase = null;
-			mResultStamp.Destroy();
+			if(mResultStamp != null) mResultStamp.Destroy();
 			mResultStamp = null;
 			for(int i=0; i<9; i++)
 			{	
@@ -2114,8 +2114,7 @@ namespace DraraNex
 
 		/// <summary>
 		/// Leaves a game in progress straight back to the title. The play field is cleared as in
-		/// SetEnd, but with no ending. SetTitle still destroys result sprites, so a result must
-		/// have been built earlier.
+		/// SetEnd, but with no ending. SetTitle skips result sprites that were never built.
 		/// </summary>
 		public void SetTitle2()
 		{
