@@ -348,10 +348,8 @@ namespace DraraNex{
 				}
 				//登場
 				else if(mObj.mState == 6){
-					// Sets the goal far off along mAutoVec, 1000 units from the current position,
-					// so the worm keeps walking in one direction.
-					mObj.mAcc.X = mObj.mPos.X + (mAutoVec * 1000);
-					mObj.mAcc.Y = mObj.mPos.Y;
+					// Keeps walking in one direction, along mAutoVec.
+					mObj.mAcc.X += mAutoVec * addLength * 0.35f;
 				}
 
 				
