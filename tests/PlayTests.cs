@@ -276,6 +276,21 @@ namespace DraraNex.Tests
             Assert.Equal(6, BodyManager.mpInstance.mElementValue[0]);
         }
 
+        // Each meal that is not poison leaves its own waste, also while an earlier one waits.
+        [Fact]
+        public void TwoMealsLeaveTwoWastes()
+        {
+            BodyManager body = BodyManager.mpInstance;
+            for (int meal = 0; meal < 2; meal++)
+            {
+                ObjSprite food = StageManger.mpInstance.mStage[Area].mpObj.First(o => o.mActive && o.mType != ObjectType.Element && o.mType != ObjectType.Wave && o.mInfo[8] == 0);
+                food.mActive = false;
+                body.AddFood(food);
+                Game.Until(() => !body.mFood.Any(f => f.mActive), 12000);
+            }
+            Assert.Equal(2, body.mUnk.Count(u => u.mActive));
+        }
+
         [Fact]
         public void TurningInTheNormalFaceLeavesNoSmell()
         {

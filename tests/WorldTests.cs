@@ -179,5 +179,21 @@ namespace DraraNex.Tests
             }
             Assert.True(enemies() > before);
         }
+
+        // J24: a sun shakes the eight areas around it; the 8-wide rows do not wrap at their ends.
+        [Fact]
+        public void ASunShakesTheAreasAroundItButNotAcrossARowsEnd()
+        {
+            var stages = new StageManger();
+            stages.SunStg = new[] { 8, -1, -1, -1 };    // row 1, column 0
+            stages.mQuakeStgSt = new[] { 2, 0, 0, 0 };
+            Assert.Equal(7, stages.CheckQuake(9));      // it is left of area 9
+            Assert.Equal(6, stages.CheckQuake(1));      // below left of area 1
+            Assert.Equal(8, stages.CheckQuake(17));     // above left of area 17
+            stages.SunStg[0] = 15;                      // row 1, column 7
+            Assert.Equal(-1, stages.CheckQuake(16));
+            Assert.Equal(-1, stages.CheckQuake(8));
+            Assert.Equal(-1, stages.CheckQuake(24));
+        }
     }
 }
