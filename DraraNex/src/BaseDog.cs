@@ -57,11 +57,11 @@ namespace DraraNex
                 mRunSeFrame=0;
             }
 
-            // ao 0 means grounded. Moving more than 3 units from the target cancels sleep, sit and
+            // mJumpFlag 0 means grounded. Moving more than 3 units from the target cancels sleep, sit and
             // marking and starts the walk state. The run voice is chosen by HP band and is
             // rate-limited to one attempt every 60 frames, with a 3-in-4 chance. Below 20 HP it
             // stays silent.
-            if (ao == 0)
+            if (mJumpFlag == 0)
             {
                 if (tagRang > 3)
                 {
@@ -71,11 +71,11 @@ namespace DraraNex
                     isSit = false;
                     isMarking = false;
 
-                    if (ap == 0)
+                    if (mVJumpFlag == 0)
                     {
                         // The voice only fires on the transition into State1, not on every walking
                         // frame, and never while the DEAD face is showing.
-                        if (mState != DogState.State1 && !isJump && p != (int)FacePtn.DEAD && mRunSeFrame ==0)
+                        if (mState != DogState.State1 && !isJump && mFaceMotion != (int)FacePtn.DEAD && mRunSeFrame ==0)
                         {
                             mRunSeFrame = 60;
                             if ((CUtil.Rand % 4) != 0)
@@ -111,7 +111,7 @@ namespace DraraNex
                 else
                 {
                     mState = DogState.State0;
-                    if (ap == 0) anm_ptn_b = (int)DogAniPtn.STAND;
+                    if (mVJumpFlag == 0) anm_ptn_b = (int)DogAniPtn.STAND;
                 }
             }
 
@@ -128,11 +128,11 @@ namespace DraraNex
                     if (mMode != (int)ElravoMode.FLY)
                     {
                         anm_ptn_b = (int)DogAniPtn.JUMP;
-                        // Setting ao to 1 here starts the jump kick in UpdateAnm and stops this
+                        // Setting mJumpFlag to 1 here starts the jump kick in UpdateAnm and stops this
                         // sound from repeating. Only 6 of the 8 cases are barks.
-                        if ( ao == 0 && p != (int)FacePtn.DEAD)
+                        if ( mJumpFlag == 0 && mFaceMotion != (int)FacePtn.DEAD)
                         {
-                            ao = 1;
+                            mJumpFlag = 1;
                             switch (CUtil.Rand % 8)
                             {
                                 case 0:
@@ -183,30 +183,30 @@ namespace DraraNex
                         {
                             anm_ptn_b = (int)DogAniPtn.SIT;
                         }
-                        else if (ao != 0)
+                        else if (mJumpFlag != 0)
                         {
                             anm_ptn_b = (int)DogAniPtn.JUMP;
                         }
                     }
                     
-                    // While digging, eating forces ap back to 0. Otherwise ap latches to 1. The
+                    // While digging, eating forces mVJumpFlag back to 0. Otherwise mVJumpFlag latches to 1. The
                     // HOLE pattern and its sound start only once per dig, on the frame the pattern
                     // changes.
                     if (isSuna)
                     {
                         if (isEat)
                         {
-                            ap = 0;
+                            mVJumpFlag = 0;
                         }
-                        else if(ap==0)
+                        else if(mVJumpFlag==0)
                         {
-                            ap = 1;
+                            mVJumpFlag = 1;
                         }
 
-                        if (ap ==1 && anm_ptn_b != (int)DogAniPtn.HOLE)
+                        if (mVJumpFlag ==1 && anm_ptn_b != (int)DogAniPtn.HOLE)
                         {
                             anm_ptn_b = (int)DogAniPtn.HOLE;
-                            if(p!=(int)FacePtn.DEAD) Pyg_SoundManager.mpInstance.PlaySound(CSoundEffects.anahori_Wav);
+                            if(mFaceMotion!=(int)FacePtn.DEAD) Pyg_SoundManager.mpInstance.PlaySound(CSoundEffects.anahori_Wav);
                         }            
                     }
                 }
@@ -238,7 +238,7 @@ namespace DraraNex
             // after dropping below the threshold.
             if (mHp < mHpBase*0.3f)
             {
-                p = (int)FacePtn.DEAD;
+                mFaceMotion = (int)FacePtn.DEAD;
                 if (mStateF == ElravoFState.Predation ||
                     mStateF == ElravoFState.Predation2)
                 {
@@ -250,7 +250,7 @@ namespace DraraNex
                 if (mDyingFrame < 0)
                 {
                     mDyingFrame = 1200;
-                    if (p == (int)FacePtn.DEAD)
+                    if (mFaceMotion == (int)FacePtn.DEAD)
                     {
                         if (CUtil.Rand % 2 == 0)
                         {
@@ -270,41 +270,41 @@ namespace DraraNex
                 switch (mStateF)
                 {
                     case ElravoFState.Normal:
-                        p = (int)FacePtn.NORMAL;
+                        mFaceMotion = (int)FacePtn.NORMAL;
                         break;
                     case ElravoFState.Contact:
-                        p = (int)FacePtn.SNIF;
+                        mFaceMotion = (int)FacePtn.SNIF;
                         break;
                     case ElravoFState.Catch:
-                        p = (int)FacePtn.SUSUMET;
+                        mFaceMotion = (int)FacePtn.SUSUMET;
                         break;
                     case ElravoFState.Attack:
-                        p = (int)FacePtn.SEMERU;
+                        mFaceMotion = (int)FacePtn.SEMERU;
                         break;
                     case ElravoFState.Predation:
-                        p = (int)FacePtn.TABERU;
+                        mFaceMotion = (int)FacePtn.TABERU;
                         break;
                     case ElravoFState.Predation2:
-                        p = (int)FacePtn.TABERU_2;
+                        mFaceMotion = (int)FacePtn.TABERU_2;
                         break;
                     case ElravoFState.Weakness:
-                        p = (int)FacePtn.DEAD;
+                        mFaceMotion = (int)FacePtn.DEAD;
                         break;
                     case ElravoFState.Weakness2:
-                        p = (int)FacePtn.EVIL;
+                        mFaceMotion = (int)FacePtn.EVIL;
                         break;
                     case ElravoFState.Peace:
-                        p = (int)FacePtn.PEACE;
+                        mFaceMotion = (int)FacePtn.PEACE;
                         break;
                 }
-                UIManager.mpInstance.SetStFace(p);
+                UIManager.mpInstance.SetStFace(mFaceMotion);
                 if (mStateF != ElravoFState.Predation2) mSlaver.mRender = false;
                 mDyingFrame = 0;
             }
 
             // A hold survives only while the face is SUSUMET (Catch). Any other face releases the
             // held object or dog and restores the object's vertical speed.
-            if (isCatch &&p!=(int)FacePtn.SUSUMET)
+            if (isCatch &&mFaceMotion!=(int)FacePtn.SUSUMET)
             {
                 
                 if (mHoldSprite != null)
@@ -326,7 +326,7 @@ namespace DraraNex
 
             // With the DEAD face, the dog drops all targets and returns to Normal every frame, so
             // it cannot catch or eat while weak.
-            if (p== (int)FacePtn.DEAD)
+            if (mFaceMotion== (int)FacePtn.DEAD)
             {
                 mStateF = ElravoFState.Normal;
                 mPreObj = null;
@@ -371,379 +371,379 @@ namespace DraraNex
         }
 
         /// <summary>
-        /// The face table s has 10 entries and the body tables ah/ai/aj have 12, each as [frame
+        /// The face table mHeadPtn has 10 entries and the body tables mBodyPtn/mHeadOfsTbl/mBodyOfsTbl have 12, each as [frame
         /// 0/1][col,row]. Enum values used as indices must stay within these sizes.
         /// </summary>
         public override void Init()
         {
             for (int i = 0; i < 10; i++)//顔
             {
-                s[i] = new int[2][];
-                s[i][0] = new int[2];
-                s[i][1] = new int[2];
+                mHeadPtn[i] = new int[2][];
+                mHeadPtn[i][0] = new int[2];
+                mHeadPtn[i][1] = new int[2];
             }
 
             for (int i = 0; i < 12; i++)//体
             {
-                ah[i] = new int[2][];
-                ah[i][0] = new int[2];
-                ah[i][1] = new int[2];
-                ai[i] = new int[2][];
-                ai[i][0] = new int[2];
-                ai[i][1] = new int[2];
-                aj[i] = new int[2][];
-                aj[i][0] = new int[2];
-                aj[i][1] = new int[2];
+                mBodyPtn[i] = new int[2][];
+                mBodyPtn[i][0] = new int[2];
+                mBodyPtn[i][1] = new int[2];
+                mHeadOfsTbl[i] = new int[2][];
+                mHeadOfsTbl[i][0] = new int[2];
+                mHeadOfsTbl[i][1] = new int[2];
+                mBodyOfsTbl[i] = new int[2][];
+                mBodyOfsTbl[i][0] = new int[2];
+                mBodyOfsTbl[i][1] = new int[2];
             }
 
-            s[(int)FacePtn.NORMAL][0][0] = 0;
-            s[(int)FacePtn.NORMAL][0][1] = 0;
+            mHeadPtn[(int)FacePtn.NORMAL][0][0] = 0;
+            mHeadPtn[(int)FacePtn.NORMAL][0][1] = 0;
 
-            s[(int)FacePtn.NORMAL][1][0] = 1;
-            s[(int)FacePtn.NORMAL][1][1] = 0;
+            mHeadPtn[(int)FacePtn.NORMAL][1][0] = 1;
+            mHeadPtn[(int)FacePtn.NORMAL][1][1] = 0;
 
-            s[(int)FacePtn.SNIF][0][0] = 2;
-            s[(int)FacePtn.SNIF][0][1] = 0;
+            mHeadPtn[(int)FacePtn.SNIF][0][0] = 2;
+            mHeadPtn[(int)FacePtn.SNIF][0][1] = 0;
 
-            s[(int)FacePtn.SNIF][1][0] = 3;
-            s[(int)FacePtn.SNIF][1][1] = 0;
+            mHeadPtn[(int)FacePtn.SNIF][1][0] = 3;
+            mHeadPtn[(int)FacePtn.SNIF][1][1] = 0;
 
-            s[(int)FacePtn.PEACE][0][0] = 4;
-            s[(int)FacePtn.PEACE][0][1] = 0;
+            mHeadPtn[(int)FacePtn.PEACE][0][0] = 4;
+            mHeadPtn[(int)FacePtn.PEACE][0][1] = 0;
 
-            s[(int)FacePtn.PEACE][1][0] = 5;
-            s[(int)FacePtn.PEACE][1][1] = 0;
+            mHeadPtn[(int)FacePtn.PEACE][1][0] = 5;
+            mHeadPtn[(int)FacePtn.PEACE][1][1] = 0;
 
 
 
 
-            s[(int)FacePtn.SUSUMET][0][0] = 0;
-            s[(int)FacePtn.SUSUMET][0][1] = 1;
+            mHeadPtn[(int)FacePtn.SUSUMET][0][0] = 0;
+            mHeadPtn[(int)FacePtn.SUSUMET][0][1] = 1;
 
-            s[(int)FacePtn.SUSUMET][1][0] = 1;
-            s[(int)FacePtn.SUSUMET][1][1] = 1;
+            mHeadPtn[(int)FacePtn.SUSUMET][1][0] = 1;
+            mHeadPtn[(int)FacePtn.SUSUMET][1][1] = 1;
 
-            s[(int)FacePtn.TABERU][0][0] = 2;
-            s[(int)FacePtn.TABERU][0][1] = 1;
+            mHeadPtn[(int)FacePtn.TABERU][0][0] = 2;
+            mHeadPtn[(int)FacePtn.TABERU][0][1] = 1;
 
-            s[(int)FacePtn.TABERU][1][0] = 3;
-            s[(int)FacePtn.TABERU][1][1] = 1;
+            mHeadPtn[(int)FacePtn.TABERU][1][0] = 3;
+            mHeadPtn[(int)FacePtn.TABERU][1][1] = 1;
 
-            s[(int)FacePtn.SEMERU][0][0] = 4;
-            s[(int)FacePtn.SEMERU][0][1] = 1;
+            mHeadPtn[(int)FacePtn.SEMERU][0][0] = 4;
+            mHeadPtn[(int)FacePtn.SEMERU][0][1] = 1;
 
-            s[(int)FacePtn.SEMERU][1][0] = 5;
-            s[(int)FacePtn.SEMERU][1][1] = 1;
+            mHeadPtn[(int)FacePtn.SEMERU][1][0] = 5;
+            mHeadPtn[(int)FacePtn.SEMERU][1][1] = 1;
 
 
 
 
-            s[(int)FacePtn.HUNGRY][0][0] = 0;
-            s[(int)FacePtn.HUNGRY][0][1] = 2;
+            mHeadPtn[(int)FacePtn.HUNGRY][0][0] = 0;
+            mHeadPtn[(int)FacePtn.HUNGRY][0][1] = 2;
 
-            s[(int)FacePtn.HUNGRY][1][0] = 1;
-            s[(int)FacePtn.HUNGRY][1][1] = 2;
+            mHeadPtn[(int)FacePtn.HUNGRY][1][0] = 1;
+            mHeadPtn[(int)FacePtn.HUNGRY][1][1] = 2;
 
-            s[(int)FacePtn.DEAD][0][0] = 2;
-            s[(int)FacePtn.DEAD][0][1] = 2;
+            mHeadPtn[(int)FacePtn.DEAD][0][0] = 2;
+            mHeadPtn[(int)FacePtn.DEAD][0][1] = 2;
 
-            s[(int)FacePtn.DEAD][1][0] = 3;
-            s[(int)FacePtn.DEAD][1][1] = 2;
+            mHeadPtn[(int)FacePtn.DEAD][1][0] = 3;
+            mHeadPtn[(int)FacePtn.DEAD][1][1] = 2;
 
-            s[(int)FacePtn.TABERU_2][0][0] = 4;
-            s[(int)FacePtn.TABERU_2][0][1] = 2;
+            mHeadPtn[(int)FacePtn.TABERU_2][0][0] = 4;
+            mHeadPtn[(int)FacePtn.TABERU_2][0][1] = 2;
 
-            s[(int)FacePtn.TABERU_2][1][0] = 5;
-            s[(int)FacePtn.TABERU_2][1][1] = 2;
+            mHeadPtn[(int)FacePtn.TABERU_2][1][0] = 5;
+            mHeadPtn[(int)FacePtn.TABERU_2][1][1] = 2;
 
 
 
 
-            s[(int)FacePtn.EVIL][0][0] = 2;
-            s[(int)FacePtn.EVIL][0][1] = 3;
+            mHeadPtn[(int)FacePtn.EVIL][0][0] = 2;
+            mHeadPtn[(int)FacePtn.EVIL][0][1] = 3;
 
-            s[(int)FacePtn.EVIL][1][0] = 3;
-            s[(int)FacePtn.EVIL][1][1] = 3;
+            mHeadPtn[(int)FacePtn.EVIL][1][0] = 3;
+            mHeadPtn[(int)FacePtn.EVIL][1][1] = 3;
 
 
 
-            k[0] = s[(int)FacePtn.NORMAL][0][0];
-            k[1] = s[(int)FacePtn.NORMAL][1][0];
-            l = s[(int)FacePtn.NORMAL][0][1];
-            j[0] = k[0];
-            j[1] = l;
-            // r holds frame durations for the face blink cycle. UpdateAnm only reaches r[0]..r[6].
-            r[0] = 5;
-            r[1] = 30;
-            r[2] = 5;
-            r[3] = 60;
-            r[4] = 5;
-            r[5] = 5;
-            r[6] = 30;
-            r[7] = 30;
-            r[8] = 20;
+            mPageA[0] = mHeadPtn[(int)FacePtn.NORMAL][0][0];
+            mPageA[1] = mHeadPtn[(int)FacePtn.NORMAL][1][0];
+            mIntentWait = mHeadPtn[(int)FacePtn.NORMAL][0][1];
+            mPageB[0] = mPageA[0];
+            mPageB[1] = mIntentWait;
+            // mWorkTbl holds frame durations for the face blink cycle. UpdateAnm only reaches mWorkTbl[0]..mWorkTbl[6].
+            mWorkTbl[0] = 5;
+            mWorkTbl[1] = 30;
+            mWorkTbl[2] = 5;
+            mWorkTbl[3] = 60;
+            mWorkTbl[4] = 5;
+            mWorkTbl[5] = 5;
+            mWorkTbl[6] = 30;
+            mWorkTbl[7] = 30;
+            mWorkTbl[8] = 20;
 
 
 
 
 
 
-            ah[(int)DogAniPtn.STAND][0][0] = 0;
-            ah[(int)DogAniPtn.STAND][0][1] = 0;
+            mBodyPtn[(int)DogAniPtn.STAND][0][0] = 0;
+            mBodyPtn[(int)DogAniPtn.STAND][0][1] = 0;
 
-            ah[(int)DogAniPtn.STAND][1][0] = 0;
-            ah[(int)DogAniPtn.STAND][1][1] = 0;
+            mBodyPtn[(int)DogAniPtn.STAND][1][0] = 0;
+            mBodyPtn[(int)DogAniPtn.STAND][1][1] = 0;
 
 
-            ah[(int)DogAniPtn.SCRATCH][0][0] = 1;
-            ah[(int)DogAniPtn.SCRATCH][0][1] = 0;
+            mBodyPtn[(int)DogAniPtn.SCRATCH][0][0] = 1;
+            mBodyPtn[(int)DogAniPtn.SCRATCH][0][1] = 0;
 
-            ah[(int)DogAniPtn.SCRATCH][1][0] = 2;
-            ah[(int)DogAniPtn.SCRATCH][1][1] = 0;
+            mBodyPtn[(int)DogAniPtn.SCRATCH][1][0] = 2;
+            mBodyPtn[(int)DogAniPtn.SCRATCH][1][1] = 0;
 
-            ah[(int)DogAniPtn.WALK][0][0] = 3;
-            ah[(int)DogAniPtn.WALK][0][1] = 0;
+            mBodyPtn[(int)DogAniPtn.WALK][0][0] = 3;
+            mBodyPtn[(int)DogAniPtn.WALK][0][1] = 0;
 
-            ah[(int)DogAniPtn.WALK][1][0] = 4;
-            ah[(int)DogAniPtn.WALK][1][1] = 0;
+            mBodyPtn[(int)DogAniPtn.WALK][1][0] = 4;
+            mBodyPtn[(int)DogAniPtn.WALK][1][1] = 0;
 
-            ah[(int)DogAniPtn.SLEEP][0][0] = 1;
-            ah[(int)DogAniPtn.SLEEP][0][1] = 1;
+            mBodyPtn[(int)DogAniPtn.SLEEP][0][0] = 1;
+            mBodyPtn[(int)DogAniPtn.SLEEP][0][1] = 1;
 
-            ah[(int)DogAniPtn.SLEEP][1][0] = 1;
-            ah[(int)DogAniPtn.SLEEP][1][1] = 1;
+            mBodyPtn[(int)DogAniPtn.SLEEP][1][0] = 1;
+            mBodyPtn[(int)DogAniPtn.SLEEP][1][1] = 1;
 
-            ah[(int)DogAniPtn.JUMP][0][0] = 2;
-            ah[(int)DogAniPtn.JUMP][0][1] = 1;
+            mBodyPtn[(int)DogAniPtn.JUMP][0][0] = 2;
+            mBodyPtn[(int)DogAniPtn.JUMP][0][1] = 1;
 
-            ah[(int)DogAniPtn.JUMP][1][0] = 3;
-            ah[(int)DogAniPtn.JUMP][1][1] = 1;
+            mBodyPtn[(int)DogAniPtn.JUMP][1][0] = 3;
+            mBodyPtn[(int)DogAniPtn.JUMP][1][1] = 1;
 
-            ah[(int)DogAniPtn.WEAKNESS][0][0] = 1;
-            ah[(int)DogAniPtn.WEAKNESS][0][1] = 1;
+            mBodyPtn[(int)DogAniPtn.WEAKNESS][0][0] = 1;
+            mBodyPtn[(int)DogAniPtn.WEAKNESS][0][1] = 1;
 
-            ah[(int)DogAniPtn.WEAKNESS][1][0] = 4;
-            ah[(int)DogAniPtn.WEAKNESS][1][1] = 1;
+            mBodyPtn[(int)DogAniPtn.WEAKNESS][1][0] = 4;
+            mBodyPtn[(int)DogAniPtn.WEAKNESS][1][1] = 1;
 
-            ah[(int)DogAniPtn.SIT][0][0] = 1;
-            ah[(int)DogAniPtn.SIT][0][1] = 2;
+            mBodyPtn[(int)DogAniPtn.SIT][0][0] = 1;
+            mBodyPtn[(int)DogAniPtn.SIT][0][1] = 2;
 
-            ah[(int)DogAniPtn.SIT][1][0] = 1;
-            ah[(int)DogAniPtn.SIT][1][1] = 2;
+            mBodyPtn[(int)DogAniPtn.SIT][1][0] = 1;
+            mBodyPtn[(int)DogAniPtn.SIT][1][1] = 2;
 
-            ah[(int)DogAniPtn.HOLE][0][0] = 0;
-            ah[(int)DogAniPtn.HOLE][0][1] = 4;
+            mBodyPtn[(int)DogAniPtn.HOLE][0][0] = 0;
+            mBodyPtn[(int)DogAniPtn.HOLE][0][1] = 4;
 
-            ah[(int)DogAniPtn.HOLE][1][0] = 1;
-            ah[(int)DogAniPtn.HOLE][1][1] = 4;
+            mBodyPtn[(int)DogAniPtn.HOLE][1][0] = 1;
+            mBodyPtn[(int)DogAniPtn.HOLE][1][1] = 4;
 
-            ah[(int)DogAniPtn.MARKING][0][0] = 0;
-            ah[(int)DogAniPtn.MARKING][0][1] = 3;
+            mBodyPtn[(int)DogAniPtn.MARKING][0][0] = 0;
+            mBodyPtn[(int)DogAniPtn.MARKING][0][1] = 3;
 
-            ah[(int)DogAniPtn.MARKING][1][0] = 1;
-            ah[(int)DogAniPtn.MARKING][1][1] = 3;
+            mBodyPtn[(int)DogAniPtn.MARKING][1][0] = 1;
+            mBodyPtn[(int)DogAniPtn.MARKING][1][1] = 3;
 
 
 
-            ah[(int)DogAniPtn.HUNGRY][0][0] = 2;
-            ah[(int)DogAniPtn.HUNGRY][0][1] = 3;
+            mBodyPtn[(int)DogAniPtn.HUNGRY][0][0] = 2;
+            mBodyPtn[(int)DogAniPtn.HUNGRY][0][1] = 3;
 
-            ah[(int)DogAniPtn.HUNGRY][1][0] = 3;
-            ah[(int)DogAniPtn.HUNGRY][1][1] = 3;
+            mBodyPtn[(int)DogAniPtn.HUNGRY][1][0] = 3;
+            mBodyPtn[(int)DogAniPtn.HUNGRY][1][1] = 3;
 
 
-            ah[(int)DogAniPtn.EAT][0][0] = 3;
-            ah[(int)DogAniPtn.EAT][0][1] = 2;
+            mBodyPtn[(int)DogAniPtn.EAT][0][0] = 3;
+            mBodyPtn[(int)DogAniPtn.EAT][0][1] = 2;
 
-            ah[(int)DogAniPtn.EAT][1][0] = 4;
-            ah[(int)DogAniPtn.EAT][1][1] = 2;
+            mBodyPtn[(int)DogAniPtn.EAT][1][0] = 4;
+            mBodyPtn[(int)DogAniPtn.EAT][1][1] = 2;
 
-            ah[(int)DogAniPtn.UNKO][0][0] = 1;
-            ah[(int)DogAniPtn.UNKO][0][1] = 2;
+            mBodyPtn[(int)DogAniPtn.UNKO][0][0] = 1;
+            mBodyPtn[(int)DogAniPtn.UNKO][0][1] = 2;
 
-            ah[(int)DogAniPtn.UNKO][1][0] = 2;
-            ah[(int)DogAniPtn.UNKO][1][1] = 2;
+            mBodyPtn[(int)DogAniPtn.UNKO][1][0] = 2;
+            mBodyPtn[(int)DogAniPtn.UNKO][1][1] = 2;
 
 
 
 
-            u[0] = ah[(int)DogAniPtn.STAND][0][0];
-            u[1] = ah[(int)DogAniPtn.STAND][1][0];
-            v = ah[(int)DogAniPtn.STAND][0][1];
-            t[0] = u[0];
-            t[1] = v;
+            mWorkA[0] = mBodyPtn[(int)DogAniPtn.STAND][0][0];
+            mWorkA[1] = mBodyPtn[(int)DogAniPtn.STAND][1][0];
+            mBoundCycle = mBodyPtn[(int)DogAniPtn.STAND][0][1];
+            mWorkB[0] = mWorkA[0];
+            mWorkB[1] = mBoundCycle;
 
 
-            // ab is the body step threshold for each pattern, scaled by ac in UpdateAnm. A larger
+            // mAnimTbl is the body step threshold for each pattern, scaled by mRate in UpdateAnm. A larger
             // value gives slower animation.
-            ab[(int)DogAniPtn.STAND] = 0;
-            ab[(int)DogAniPtn.SCRATCH] = 20;
-            ab[(int)DogAniPtn.WALK] = 30;
-            ab[(int)DogAniPtn.SLEEP] = 20;
-            ab[(int)DogAniPtn.JUMP] = 20;
-            ab[(int)DogAniPtn.WEAKNESS] = 20;
-            ab[(int)DogAniPtn.SIT] = 20;
-            ab[(int)DogAniPtn.HOLE] = 25;
-            ab[(int)DogAniPtn.MARKING] = 10;
-            ab[(int)DogAniPtn.HUNGRY] = 20;
-            ab[(int)DogAniPtn.EAT] = 20;
-            ab[(int)DogAniPtn.UNKO] = 20;
+            mAnimTbl[(int)DogAniPtn.STAND] = 0;
+            mAnimTbl[(int)DogAniPtn.SCRATCH] = 20;
+            mAnimTbl[(int)DogAniPtn.WALK] = 30;
+            mAnimTbl[(int)DogAniPtn.SLEEP] = 20;
+            mAnimTbl[(int)DogAniPtn.JUMP] = 20;
+            mAnimTbl[(int)DogAniPtn.WEAKNESS] = 20;
+            mAnimTbl[(int)DogAniPtn.SIT] = 20;
+            mAnimTbl[(int)DogAniPtn.HOLE] = 25;
+            mAnimTbl[(int)DogAniPtn.MARKING] = 10;
+            mAnimTbl[(int)DogAniPtn.HUNGRY] = 20;
+            mAnimTbl[(int)DogAniPtn.EAT] = 20;
+            mAnimTbl[(int)DogAniPtn.UNKO] = 20;
 
-            ai[(int)DogAniPtn.STAND][0][0] = 80;
-            ai[(int)DogAniPtn.STAND][0][1] = 15;
+            mHeadOfsTbl[(int)DogAniPtn.STAND][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.STAND][0][1] = 15;
 
-            ai[(int)DogAniPtn.STAND][1][0] = 80;
-            ai[(int)DogAniPtn.STAND][1][1] = 15;
+            mHeadOfsTbl[(int)DogAniPtn.STAND][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.STAND][1][1] = 15;
 
-            ai[(int)DogAniPtn.SCRATCH][0][0] = 80;
-            ai[(int)DogAniPtn.SCRATCH][0][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.SCRATCH][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.SCRATCH][0][1] = 10;
 
-            ai[(int)DogAniPtn.SCRATCH][1][0] = 80;
-            ai[(int)DogAniPtn.SCRATCH][1][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.SCRATCH][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.SCRATCH][1][1] = 10;
 
-            ai[(int)DogAniPtn.WALK][0][0] = 80;
-            ai[(int)DogAniPtn.WALK][0][1] = -25;
+            mHeadOfsTbl[(int)DogAniPtn.WALK][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.WALK][0][1] = -25;
 
-            ai[(int)DogAniPtn.WALK][1][0] = 80;
-            ai[(int)DogAniPtn.WALK][1][1] = -25;
+            mHeadOfsTbl[(int)DogAniPtn.WALK][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.WALK][1][1] = -25;
 
-            ai[(int)DogAniPtn.SLEEP][0][0] = 80;
-            ai[(int)DogAniPtn.SLEEP][0][1] = 15;
+            mHeadOfsTbl[(int)DogAniPtn.SLEEP][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.SLEEP][0][1] = 15;
 
-            ai[(int)DogAniPtn.SLEEP][1][0] = 80;
-            ai[(int)DogAniPtn.SLEEP][1][1] = 15;
+            mHeadOfsTbl[(int)DogAniPtn.SLEEP][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.SLEEP][1][1] = 15;
 
-            ai[(int)DogAniPtn.JUMP][0][0] = 80;
-            ai[(int)DogAniPtn.JUMP][0][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.JUMP][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.JUMP][0][1] = 10;
 
-            ai[(int)DogAniPtn.JUMP][1][0] = 80;
-            ai[(int)DogAniPtn.JUMP][1][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.JUMP][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.JUMP][1][1] = 10;
 
-            ai[(int)DogAniPtn.WEAKNESS][0][0] = 80;
-            ai[(int)DogAniPtn.WEAKNESS][0][1] = 15;
+            mHeadOfsTbl[(int)DogAniPtn.WEAKNESS][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.WEAKNESS][0][1] = 15;
 
-            ai[(int)DogAniPtn.WEAKNESS][1][0] = 80;
-            ai[(int)DogAniPtn.WEAKNESS][1][1] = 20;
+            mHeadOfsTbl[(int)DogAniPtn.WEAKNESS][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.WEAKNESS][1][1] = 20;
 
-            ai[(int)DogAniPtn.SIT][0][0] = 60;
-            ai[(int)DogAniPtn.SIT][0][1] = 35; 
+            mHeadOfsTbl[(int)DogAniPtn.SIT][0][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.SIT][0][1] = 35; 
 
-            ai[(int)DogAniPtn.SIT][1][0] = 60;
-            ai[(int)DogAniPtn.SIT][1][1] = 35;
+            mHeadOfsTbl[(int)DogAniPtn.SIT][1][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.SIT][1][1] = 35;
 
-            ai[(int)DogAniPtn.HOLE][0][0] = 80;
-            ai[(int)DogAniPtn.HOLE][0][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.HOLE][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.HOLE][0][1] = 10;
 
-            ai[(int)DogAniPtn.HOLE][1][0] = 80;
-            ai[(int)DogAniPtn.HOLE][1][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.HOLE][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.HOLE][1][1] = 10;
 
-            ai[(int)DogAniPtn.MARKING][0][0] = 80;
-            ai[(int)DogAniPtn.MARKING][0][1] = -25;
+            mHeadOfsTbl[(int)DogAniPtn.MARKING][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.MARKING][0][1] = -25;
 
-            ai[(int)DogAniPtn.MARKING][1][0] = 80;
-            ai[(int)DogAniPtn.MARKING][1][1] = -30;
+            mHeadOfsTbl[(int)DogAniPtn.MARKING][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.MARKING][1][1] = -30;
 
-            ai[(int)DogAniPtn.HUNGRY][0][0] = 80;
-            ai[(int)DogAniPtn.HUNGRY][0][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.HUNGRY][0][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.HUNGRY][0][1] = 10;
 
-            ai[(int)DogAniPtn.HUNGRY][1][0] = 80;
-            ai[(int)DogAniPtn.HUNGRY][1][1] = 10;
+            mHeadOfsTbl[(int)DogAniPtn.HUNGRY][1][0] = 80;
+            mHeadOfsTbl[(int)DogAniPtn.HUNGRY][1][1] = 10;
 
-            ai[(int)DogAniPtn.EAT][0][0] = 60;
-            ai[(int)DogAniPtn.EAT][0][1] = 30;
+            mHeadOfsTbl[(int)DogAniPtn.EAT][0][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.EAT][0][1] = 30;
 
-            ai[(int)DogAniPtn.EAT][1][0] = 60;
-            ai[(int)DogAniPtn.EAT][1][1] =30;
+            mHeadOfsTbl[(int)DogAniPtn.EAT][1][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.EAT][1][1] =30;
 
-            ai[(int)DogAniPtn.UNKO][0][0] = 60;
-            ai[(int)DogAniPtn.UNKO][0][1] =30;
+            mHeadOfsTbl[(int)DogAniPtn.UNKO][0][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.UNKO][0][1] =30;
 
-            ai[(int)DogAniPtn.UNKO][1][0] = 60;
-            ai[(int)DogAniPtn.UNKO][1][1] =30;
-
-
-
-
-            aj[(int)DogAniPtn.STAND][0][0] = 0;
-            aj[(int)DogAniPtn.STAND][0][1] = 0;
-
-            aj[(int)DogAniPtn.STAND][1][0] = 0;
-            aj[(int)DogAniPtn.STAND][1][1] = 0;
-
-            aj[(int)DogAniPtn.SCRATCH][0][0] = 0;
-            aj[(int)DogAniPtn.SCRATCH][0][1] = 0;
-
-            aj[(int)DogAniPtn.SCRATCH][1][0] = 0;
-            aj[(int)DogAniPtn.SCRATCH][1][1] = 0;
-
-            aj[(int)DogAniPtn.WALK][0][0] = 0;
-            aj[(int)DogAniPtn.WALK][0][1] = 0;
-
-            aj[(int)DogAniPtn.WALK][1][0] = 0;
-            aj[(int)DogAniPtn.WALK][1][1] = -5;
-
-            aj[(int)DogAniPtn.SLEEP][0][0] = 0;
-            aj[(int)DogAniPtn.SLEEP][0][1] = 20;
-
-            aj[(int)DogAniPtn.SLEEP][1][0] = 0;
-            aj[(int)DogAniPtn.SLEEP][1][1] =20;
-
-            aj[(int)DogAniPtn.JUMP][0][0] = 0;
-            aj[(int)DogAniPtn.JUMP][0][1] =0;
-
-            aj[(int)DogAniPtn.JUMP][1][0] = 0;
-            aj[(int)DogAniPtn.JUMP][1][1] = 0;
-
-            aj[(int)DogAniPtn.WEAKNESS][0][0] = 0;
-            aj[(int)DogAniPtn.WEAKNESS][0][1] = 0;
-
-            aj[(int)DogAniPtn.WEAKNESS][1][0] = 0;
-            aj[(int)DogAniPtn.WEAKNESS][1][1] =0;
-
-            aj[(int)DogAniPtn.SIT][0][0] = 0; 
-            aj[(int)DogAniPtn.SIT][0][1] =0;
-
-            aj[(int)DogAniPtn.SIT][1][0] = 0;
-            aj[(int)DogAniPtn.SIT][1][1] =0;
-
-            aj[(int)DogAniPtn.HOLE][0][0] = -5;
-            aj[(int)DogAniPtn.HOLE][0][1] = 0;
-
-            aj[(int)DogAniPtn.HOLE][1][0] = -5;
-            aj[(int)DogAniPtn.HOLE][1][1] = -1;
-
-            aj[(int)DogAniPtn.MARKING][0][0] = 0;
-            aj[(int)DogAniPtn.MARKING][0][1] = 0;
-
-            aj[(int)DogAniPtn.MARKING][1][0] = 0;
-            aj[(int)DogAniPtn.MARKING][1][1] = 0;
-
-            aj[(int)DogAniPtn.HUNGRY][0][0] = 0;
-            aj[(int)DogAniPtn.HUNGRY][0][1] = 0;
-
-            aj[(int)DogAniPtn.HUNGRY][1][0] = 0;
-            aj[(int)DogAniPtn.HUNGRY][1][1] = 0;
-
-            aj[(int)DogAniPtn.EAT][0][0] = 0;
-            aj[(int)DogAniPtn.EAT][0][1] = 20;
-
-            aj[(int)DogAniPtn.EAT][1][0] = 0;
-            aj[(int)DogAniPtn.EAT][1][1] = 20;
-
-            aj[(int)DogAniPtn.UNKO][0][0] = 0;
-            aj[(int)DogAniPtn.UNKO][0][1] = 0;
-
-            aj[(int)DogAniPtn.UNKO][1][0] = 0;
-            aj[(int)DogAniPtn.UNKO][1][1] = 0;
+            mHeadOfsTbl[(int)DogAniPtn.UNKO][1][0] = 60;
+            mHeadOfsTbl[(int)DogAniPtn.UNKO][1][1] =30;
 
 
 
-            p = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.STAND][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.STAND][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.STAND][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.STAND][1][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.SCRATCH][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.SCRATCH][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.SCRATCH][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.SCRATCH][1][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.WALK][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.WALK][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.WALK][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.WALK][1][1] = -5;
+
+            mBodyOfsTbl[(int)DogAniPtn.SLEEP][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.SLEEP][0][1] = 20;
+
+            mBodyOfsTbl[(int)DogAniPtn.SLEEP][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.SLEEP][1][1] =20;
+
+            mBodyOfsTbl[(int)DogAniPtn.JUMP][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.JUMP][0][1] =0;
+
+            mBodyOfsTbl[(int)DogAniPtn.JUMP][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.JUMP][1][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.WEAKNESS][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.WEAKNESS][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.WEAKNESS][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.WEAKNESS][1][1] =0;
+
+            mBodyOfsTbl[(int)DogAniPtn.SIT][0][0] = 0; 
+            mBodyOfsTbl[(int)DogAniPtn.SIT][0][1] =0;
+
+            mBodyOfsTbl[(int)DogAniPtn.SIT][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.SIT][1][1] =0;
+
+            mBodyOfsTbl[(int)DogAniPtn.HOLE][0][0] = -5;
+            mBodyOfsTbl[(int)DogAniPtn.HOLE][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.HOLE][1][0] = -5;
+            mBodyOfsTbl[(int)DogAniPtn.HOLE][1][1] = -1;
+
+            mBodyOfsTbl[(int)DogAniPtn.MARKING][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.MARKING][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.MARKING][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.MARKING][1][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.HUNGRY][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.HUNGRY][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.HUNGRY][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.HUNGRY][1][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.EAT][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.EAT][0][1] = 20;
+
+            mBodyOfsTbl[(int)DogAniPtn.EAT][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.EAT][1][1] = 20;
+
+            mBodyOfsTbl[(int)DogAniPtn.UNKO][0][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.UNKO][0][1] = 0;
+
+            mBodyOfsTbl[(int)DogAniPtn.UNKO][1][0] = 0;
+            mBodyOfsTbl[(int)DogAniPtn.UNKO][1][1] = 0;
+
+
+
+            mFaceMotion = 0;
             anm_ptn_b = (int)DogAniPtn.STAND;
 
             mScale = 1.4f; 
             mFlip = false;
-            m = CUtil.Rand % 10;
+            mBlinkWait = CUtil.Rand % 10;
 
             // Satiety starts at 1000. It falls below 500 for the hungry pose and reaches 0 at
             // death.
@@ -835,7 +835,7 @@ namespace DraraNex
 
             LifeUpdate();
 
-            an = (int)mState;
+            mWalkFlag = (int)mState;
 
             if (mHp <= 0)
             {
@@ -994,50 +994,50 @@ namespace DraraNex
                 mMouthX = mPos.X - mHeadSize[0] * mScale * 0.82f;
             }
 
-            // Pushing the mouth 40 past either edge of the stage column starts an edge slide (ae),
-            // and the dog is held at its old X. af[0] 3 is the slide step and is latched so the
+            // Pushing the mouth 40 past either edge of the stage column starts an edge slide (mHeadShift),
+            // and the dog is held at its old X. mBodyShift[0] 3 is the slide step and is latched so the
             // curtain moves once per push.
             if (mMouthX > stage_w + ElravoApp.mpInstance.mStgColWidthH + 40)
             {
-                if (af[0] == 0)
+                if (mBodyShift[0] == 0)
                 {
-                    af[0] = 3;
-                    ag = DIRECT.Right;
+                    mBodyShift[0] = 3;
+                    mSwayCount = DIRECT.Right;
                     CurtainManager.mpInstance.MoveEdge((int)CURTAIN.RIGHT);
                 }
 
-                ae[0] -= af[0];
+                mHeadShift[0] -= mBodyShift[0];
 
                 mPos.X = mPos_old.X;
             }
             else if (mMouthX < stage_w - ElravoApp.mpInstance.mStgColWidthH - 40)
             {
-                if (af[0] == 0)
+                if (mBodyShift[0] == 0)
                 {
-                    af[0] = 3;
-                    ag = DIRECT.Left;
+                    mBodyShift[0] = 3;
+                    mSwayCount = DIRECT.Left;
                     CurtainManager.mpInstance.MoveEdge((int)CURTAIN.LEFT);
                 }
 
-                ae[0] += af[0];
+                mHeadShift[0] += mBodyShift[0];
                 mPos.X = mPos_old.X;
 
 
             }
 
             // Once the slide passes 10 in the push direction, the step drops to 2.
-            if (ag == DIRECT.Right)
+            if (mSwayCount == DIRECT.Right)
             {
-                if (ae[0] < -10)
+                if (mHeadShift[0] < -10)
                 {
-                    af[0] = 2;
+                    mBodyShift[0] = 2;
                 }
             }
-            else if (ag == DIRECT.Left)
+            else if (mSwayCount == DIRECT.Left)
             {
-                if (ae[0] > 10)
+                if (mHeadShift[0] > 10)
                 {
-                    af[0] = 2;
+                    mBodyShift[0] = 2;
                 }
             }
 
@@ -1050,11 +1050,11 @@ namespace DraraNex
             // At a slide of ±20 a stage change is attempted. The same stage coming back means a
             // wall: a warning voice plays at most once every 60 frames, chosen by lock state and
             // comps_flg.
-            if (ae[0] > 20)
+            if (mHeadShift[0] > 20)
             {
-                ae[0] = 20;
-                af[0] = 0;
-                if (ag != DIRECT.Straight)
+                mHeadShift[0] = 20;
+                mBodyShift[0] = 0;
+                if (mSwayCount != DIRECT.Straight)
                 {
                     mNewStage = StageManger.mpInstance.ChangeStage(true);
                     if (mNewStage !=mStg)
@@ -1106,13 +1106,13 @@ namespace DraraNex
                     }
                     mStg = mNewStage;
                 }
-                ag = DIRECT.Straight;
+                mSwayCount = DIRECT.Straight;
             }
-            else if (ae[0] < -20)
+            else if (mHeadShift[0] < -20)
             {
-                ae[0] = -20;
-                af[0] = 0;
-                if (ag != DIRECT.Straight)
+                mHeadShift[0] = -20;
+                mBodyShift[0] = 0;
+                if (mSwayCount != DIRECT.Straight)
                 {
                     mNewStage = StageManger.mpInstance.ChangeStage(false);
                     if (mNewStage != mStg)
@@ -1162,19 +1162,19 @@ namespace DraraNex
                     mStg = mNewStage;
                 }
 
-                ag = DIRECT.Straight;
+                mSwayCount = DIRECT.Straight;
             }
 
 
-            // The slide relaxes toward 0 by 1 each frame. ae also shifts the drawn head, body,
+            // The slide relaxes toward 0 by 1 each frame. mHeadShift also shifts the drawn head, body,
             // slaver and para sprites.
-            if (ae[0]>0)
+            if (mHeadShift[0]>0)
             {
-                ae[0]--;
+                mHeadShift[0]--;
             }
-            else if (ae[0] < 0)
+            else if (mHeadShift[0] < 0)
             {
-                ae[0]++;
+                mHeadShift[0]++;
             }
 
 
@@ -1374,7 +1374,7 @@ namespace DraraNex
                 {
                     mWaitSleep = 0;
 
-                    if (p != (int)FacePtn.DEAD)
+                    if (mFaceMotion != (int)FacePtn.DEAD)
                     {
 
                         switch (CUtil.Rand % 3)
@@ -1691,7 +1691,7 @@ namespace DraraNex
 
             // There is a 60-unit dead zone around the mouth. Inside it tagRang is 0, which
             // SetState treats as "arrived" (tagRang > 3 means walk). On the ground, direction only
-            // changes while ao is 0, so the dog cannot turn in mid-air.
+            // changes while mJumpFlag is 0, so the dog cannot turn in mid-air.
             if (mTarget.X < mMouthX-60)
             {
                 tagRang = (float)Math.Abs(mMouthX - mTarget.X);
@@ -1701,7 +1701,7 @@ namespace DraraNex
                 }
                 else
                 {
-                    if (ao == 0)
+                    if (mJumpFlag == 0)
                     {
                         tagVec.X = -1;
                         tagVec.Y = 0;
@@ -1717,7 +1717,7 @@ namespace DraraNex
                 }
                 else
                 {
-                    if (ao == 0)
+                    if (mJumpFlag == 0)
                     {
                         tagVec.X = 1;
                         tagVec.Y = 0;
@@ -1787,24 +1787,24 @@ namespace DraraNex
 
         public void UpdateAnm()
         {
-            m++;
-            if (o > 6)
+            mBlinkWait++;
+            if (mRibbitWait > 6)
             {
-                o = 0;
+                mRibbitWait = 0;
             }
 
-            // m counts frames against the r table. o is reset at the top once it passes 6, so only
-            // r[0]..r[6] are read here. q toggles 0/1 and selects the face frame, and an eating
+            // mBlinkWait counts frames against the mWorkTbl table. mRibbitWait is reset at the top once it passes 6, so only
+            // mWorkTbl[0]..mWorkTbl[6] are read here. mFaceAnim toggles 0/1 and selects the face frame, and an eating
             // sound plays on every other toggle.
-            if (m > r[o])
+            if (mBlinkWait > mWorkTbl[mRibbitWait])
             {
-                m = 0;
-                o++;
+                mBlinkWait = 0;
+                mRibbitWait++;
 
-                q++;
-                if (q > 1)
+                mFaceAnim++;
+                if (mFaceAnim > 1)
                 {
-                    q = 0;
+                    mFaceAnim = 0;
                     if (mStateF == ElravoFState.Predation2)
                     {
                         switch (CUtil.Rand % 3)
@@ -1824,19 +1824,19 @@ namespace DraraNex
                 }
             }
 
-            // The body frame advances once z passes ab[anm_ptn_b]*ac. STAND has ab 0, so any z
-            // above 0 steps it. z grows by 3 each frame plus |mAcc.X|/8 while walking, so faster
+            // The body frame advances once mSway passes mAnimTbl[anm_ptn_b]*mRate. STAND has mAnimTbl 0, so any mSway
+            // above 0 steps it. mSway grows by 3 each frame plus |mAcc.X|/8 while walking, so faster
             // movement animates the body faster.
-            if ((int)z > ab[anm_ptn_b]*ac)
+            if ((int)mSway > mAnimTbl[anm_ptn_b]*mRate)
             {
-                z = 0;
-                aa++;
-                // aa toggles between 0 and 1, which are the only two indices of the ah/aj inner
+                mSway = 0;
+                mBodyAnim++;
+                // mBodyAnim toggles between 0 and 1, which are the only two indices of the mBodyPtn/mBodyOfsTbl inner
                 // arrays. Marking drops one element each time the body completes a two-frame
                 // cycle.
-                if (aa > 1)
+                if (mBodyAnim > 1)
                 {
-                    aa = 0;
+                    mBodyAnim = 0;
                     if (isMarking)
                     {
                         if(BodyManager.mpInstance.ReduceElement(0))
@@ -1868,19 +1868,19 @@ namespace DraraNex
 
 
 
-            // The head offset is indexed by face p and frame q, not by body pattern. SetBodyMode
-            // replaces ai with 12 rows per mode, so p must stay below 12.
-            head_ofs[0] = ai[p][q][0];
-            head_ofs[1] = ai[p][q][1];
+            // The head offset is indexed by face mFaceMotion and frame mFaceAnim, not by body pattern. SetBodyMode
+            // replaces mHeadOfsTbl with 12 rows per mode, so mFaceMotion must stay below 12.
+            head_ofs[0] = mHeadOfsTbl[mFaceMotion][mFaceAnim][0];
+            head_ofs[1] = mHeadOfsTbl[mFaceMotion][mFaceAnim][1];
 
-            body_ofs[1] = aj[anm_ptn_b][aa][1];
+            body_ofs[1] = mBodyOfsTbl[anm_ptn_b][mBodyAnim][1];
 
-            // While sleeping, the PEACE offsets override whatever face p is set to, so the head
+            // While sleeping, the PEACE offsets override whatever face mFaceMotion is set to, so the head
             // lines up with the sleep body.
             if (anm_ptn_b == (int)DogAniPtn.SLEEP)
             {
-                head_ofs[0] = ai[(int)FacePtn.PEACE][q][0];
-                head_ofs[1] = ai[(int)FacePtn.PEACE][q][1];
+                head_ofs[0] = mHeadOfsTbl[(int)FacePtn.PEACE][mFaceAnim][0];
+                head_ofs[1] = mHeadOfsTbl[(int)FacePtn.PEACE][mFaceAnim][1];
 
             }
 
@@ -1896,13 +1896,13 @@ namespace DraraNex
                     mAcc.Y += tagVec.Y * ((CUtil.Rand % mDex) + 1) * 0.5f;
                 }
 
-                z += (float)Math.Abs(mAcc.X) * 0.125f;
+                mSway += (float)Math.Abs(mAcc.X) * 0.125f;
             }
 
-            // ao 1 marks the first frame of a jump. It gives a single upward kick proportional to
+            // mJumpFlag 1 marks the first frame of a jump. It gives a single upward kick proportional to
             // the height gap, then moves on to 2 (airborne). Lower HP caps the kick harder: HP 80+
             // allows up to -10, and below 20 allows only -2.
-            if (ao == 1)//徐行
+            if (mJumpFlag == 1)//徐行
             {
                 if (mMode != (int)ElravoMode.FLY)
                 {
@@ -1946,8 +1946,8 @@ namespace DraraNex
                 }
 
 
-                ao = 2;
-                z += 3;
+                mJumpFlag = 2;
+                mSway += 3;
             }
             else 
             {
@@ -1955,11 +1955,11 @@ namespace DraraNex
                 {
                     //落下
 
-                    if (!isSuna && ap == 1)
+                    if (!isSuna && mVJumpFlag == 1)
                     {
                         mAcc.Y += -9.8f * 0.02f;
                     }
-                    else if (ao == 2)//空中
+                    else if (mJumpFlag == 2)//空中
                     {
                         mAcc.Y += 9.8f * 0.03f;
                     }
@@ -1969,7 +1969,7 @@ namespace DraraNex
                         mAcc.Y += 9.8f * 0.02f;
                     }
                 }
-                z += 3;
+                mSway += 3;
             }
 
         }
@@ -2011,12 +2011,12 @@ namespace DraraNex
             mSlaver.Zdepth = mSprite.Zdepth - 0.0001f;
             if (mFlip)
             {
-                mSlaver.mPos.X = mMouthX + ae[0] - 10;
+                mSlaver.mPos.X = mMouthX + mHeadShift[0] - 10;
                 mSlaver.mFlip = true;
             }
             else
             {
-                mSlaver.mPos.X = mMouthX + ae[0] + 10;
+                mSlaver.mPos.X = mMouthX + mHeadShift[0] + 10;
                 mSlaver.mFlip = false;
             }
             mSlaver.mPos.Y = mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale) +40f;
@@ -2098,22 +2098,22 @@ namespace DraraNex
                 {
                     if (mFlip)
                     {
-                        mParaSprite.mPos.X = mMouthX - (mHeadSize[0] * 0.2f) + ae[0];
+                        mParaSprite.mPos.X = mMouthX - (mHeadSize[0] * 0.2f) + mHeadShift[0];
                     }
                     else
                     {
-                        mParaSprite.mPos.X = mMouthX + (mHeadSize[0] * 0.2f) + ae[0];
+                        mParaSprite.mPos.X = mMouthX + (mHeadSize[0] * 0.2f) + mHeadShift[0];
                     }
                 }
                 else
                 {
                     if (mFlip)
                     {
-                        mParaSprite.mPos.X = mMouthX - (mHeadSize[0] * 0.2f) + ae[0];
+                        mParaSprite.mPos.X = mMouthX - (mHeadSize[0] * 0.2f) + mHeadShift[0];
                     }
                     else
                     {
-                        mParaSprite.mPos.X = mMouthX + (mHeadSize[0] * 0.2f) + ae[0];
+                        mParaSprite.mPos.X = mMouthX + (mHeadSize[0] * 0.2f) + mHeadShift[0];
                     }
                 }
                 mParaSprite.mPos.Y = mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale) + 15 - 50;
@@ -2206,26 +2206,26 @@ namespace DraraNex
                 {
                     // The head and body are placed from the same offsets as mMouthX. The body gets
                     // half the edge slide, so the head leads during a slide.
-                    mSprite.UpdateHead(mPos.X - (((mBodySize[0] - head_ofs[0]) * mScale)) + (mHeadSize[0] * mScale) + ae[0] + mVibOfsX, mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale),
-                        mHeadSize[0], mHeadSize[1], mScale, 0, s[p][q][0], s[p][q][1], mFlip);
+                    mSprite.UpdateHead(mPos.X - (((mBodySize[0] - head_ofs[0]) * mScale)) + (mHeadSize[0] * mScale) + mHeadShift[0] + mVibOfsX, mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale),
+                        mHeadSize[0], mHeadSize[1], mScale, 0, mHeadPtn[mFaceMotion][mFaceAnim][0], mHeadPtn[mFaceMotion][mFaceAnim][1], mFlip);
                 }
                 else
                 {
 
-                    mSprite.UpdateHead(mPos.X - (head_ofs[0] * mScale) + ae[0] + mVibOfsX, mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale),
-                        mHeadSize[0], mHeadSize[1], mScale, 0, s[p][q][0], s[p][q][1], mFlip);
+                    mSprite.UpdateHead(mPos.X - (head_ofs[0] * mScale) + mHeadShift[0] + mVibOfsX, mPos.Y - (head_ofs[1] * mScale) - (body_ofs[1] * mScale),
+                        mHeadSize[0], mHeadSize[1], mScale, 0, mHeadPtn[mFaceMotion][mFaceAnim][0], mHeadPtn[mFaceMotion][mFaceAnim][1], mFlip);
                 }
 
 
                 if (mFlip)
                 {
-                    mSprite.UpdateBody(mPos.X + body_ofs[0] - (mBodySize[0] - mHeadSize[0]) * mScale + ae[0] / 2 + mVibOfsX, mPos.Y + body_ofs[1],
-                        mBodySize[0], mBodySize[1], mScale, 0, ah[anm_ptn_b][aa][0], ah[anm_ptn_b][aa][1], mFlip);
+                    mSprite.UpdateBody(mPos.X + body_ofs[0] - (mBodySize[0] - mHeadSize[0]) * mScale + mHeadShift[0] / 2 + mVibOfsX, mPos.Y + body_ofs[1],
+                        mBodySize[0], mBodySize[1], mScale, 0, mBodyPtn[anm_ptn_b][mBodyAnim][0], mBodyPtn[anm_ptn_b][mBodyAnim][1], mFlip);
                 }
                 else
                 {
-                    mSprite.UpdateBody(mPos.X + body_ofs[0] + ae[0] / 2 + mVibOfsX, mPos.Y + body_ofs[1],
-                        mBodySize[0], mBodySize[1], mScale, 0, ah[anm_ptn_b][aa][0], ah[anm_ptn_b][aa][1], mFlip);
+                    mSprite.UpdateBody(mPos.X + body_ofs[0] + mHeadShift[0] / 2 + mVibOfsX, mPos.Y + body_ofs[1],
+                        mBodySize[0], mBodySize[1], mScale, 0, mBodyPtn[anm_ptn_b][mBodyAnim][0], mBodyPtn[anm_ptn_b][mBodyAnim][1], mFlip);
                 }
                 mSprite.mRender = mRender;
 
@@ -2362,10 +2362,10 @@ namespace DraraNex
             // frames through mWeakNessFrame in SetState.
             mWeakNessFrame = 30;
             anm_ptn_b = (int)DogAniPtn.STAND;
-            p = (int)FacePtn.NORMAL;
+            mFaceMotion = (int)FacePtn.NORMAL;
             mState = DogState.State0;
-            ao = 0;
-            ap = 0;
+            mJumpFlag = 0;
+            mVJumpFlag = 0;
             mStateF = ElravoFState.Weakness2;
            
 
@@ -2533,19 +2533,19 @@ namespace DraraNex
             for (int i = 0; i < 12; i++)//体
             {
                 // These assignments replace the inner arrays built in Init with shared rows from
-                // ElravoBodyPtn. From now on ah/ai alias that table, so writing ah[i][..] would
+                // ElravoBodyPtn. From now on mBodyPtn/mHeadOfsTbl alias that table, so writing mBodyPtn[i][..] would
                 // change the pattern for every user of it.
-                ah[i] = ElravoBodyPtn.ptn_b_num[mMode][i];
-                ai[i] = ElravoBodyPtn.ptn_h_ofs[mMode][i];
+                mBodyPtn[i] = ElravoBodyPtn.ptn_b_num[mMode][i];
+                mHeadOfsTbl[i] = ElravoBodyPtn.ptn_h_ofs[mMode][i];
             }
 
             // Every mode change resets animation, face, jump/dig flags, hold and eat state.
             // Otherwise a frame index or a held sprite from the old body could carry over.
             anm_ptn_b = (int)DogAniPtn.STAND;
-            p = (int)FacePtn.NORMAL;
+            mFaceMotion = (int)FacePtn.NORMAL;
             mState = DogState.State0;
-            ao = 0;
-            ap = 0;
+            mJumpFlag = 0;
+            mVJumpFlag = 0;
             mStateF = ElravoFState.Normal;
 
             mPreObj = null;
@@ -2661,7 +2661,7 @@ namespace DraraNex
 
             mState = DogState.State0;
             anm_ptn_b = (int)DogAniPtn.STAND;
-            p = (int)FacePtn.NORMAL;
+            mFaceMotion = (int)FacePtn.NORMAL;
 
 
             if (mParaSprite != null)

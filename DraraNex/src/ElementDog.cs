@@ -65,21 +65,21 @@ namespace DraraNex
 
             for (i = 0; i < 10; i++)
             {
-                s[i] = new int[2][];
-                s[i][0] = new int[2];
-                s[i][1] = new int[2];
+                mHeadPtn[i] = new int[2][];
+                mHeadPtn[i][0] = new int[2];
+                mHeadPtn[i][1] = new int[2];
             }
             for (i = 0; i < 12; i++)
             {
-                ah[i] = new int[2][];
-                ah[i][0] = new int[2];
-                ah[i][1] = new int[2];
-                ai[i] = new int[2][];
-                ai[i][0] = new int[2];
-                ai[i][1] = new int[2];
-                aj[i] = new int[2][];
-                aj[i][0] = new int[2];
-                aj[i][1] = new int[2];
+                mBodyPtn[i] = new int[2][];
+                mBodyPtn[i][0] = new int[2];
+                mBodyPtn[i][1] = new int[2];
+                mHeadOfsTbl[i] = new int[2][];
+                mHeadOfsTbl[i][0] = new int[2];
+                mHeadOfsTbl[i][1] = new int[2];
+                mBodyOfsTbl[i] = new int[2][];
+                mBodyOfsTbl[i][0] = new int[2];
+                mBodyOfsTbl[i][1] = new int[2];
             }
 
             // Types with no case here skip SetInfo. Only 0 to 11, 25 and 50 are configured.
@@ -230,27 +230,27 @@ namespace DraraNex
             }
 
 
-            // The starting head frame is copied from entry 0 of s. This has to come after the head
+            // The starting head frame is copied from entry 0 of mHeadPtn. This has to come after the head
             // patterns are set, or it would read the empty arrays.
-            k[0] = s[0][0][0];
-            k[1] = s[0][1][0];
-            l = s[0][0][1];
-            j[0] = k[0];
-            j[1] = l;
-            p = 0;
+            mPageA[0] = mHeadPtn[0][0][0];
+            mPageA[1] = mHeadPtn[0][1][0];
+            mIntentWait = mHeadPtn[0][0][1];
+            mPageB[0] = mPageA[0];
+            mPageB[1] = mIntentWait;
+            mFaceMotion = 0;
 
 
             // These are frame durations for each entry. The loop in Update only reads entries 0 to
             // 6.
-            r[0] = 5;
-            r[1] = 30;
-            r[2] = 5;
-            r[3] = 60;
-            r[4] = 5;
-            r[5] = 5;
-            r[6] = 30;
-            r[7] = 30;
-            r[8] = 20;
+            mWorkTbl[0] = 5;
+            mWorkTbl[1] = 30;
+            mWorkTbl[2] = 5;
+            mWorkTbl[3] = 60;
+            mWorkTbl[4] = 5;
+            mWorkTbl[5] = 5;
+            mWorkTbl[6] = 30;
+            mWorkTbl[7] = 30;
+            mWorkTbl[8] = 20;
 
             if ((mDogType == 1) || (mDogType == 50) || (mDogType == 25))
             {
@@ -283,30 +283,30 @@ namespace DraraNex
                 SetBodyPtn(11, 1, 2, 2, 2);
             }
 
-            // The starting body frame is taken from entry 0 of ah, after the body patterns are
+            // The starting body frame is taken from entry 0 of mBodyPtn, after the body patterns are
             // filled.
-            u[0] = ah[0][0][0];
-            u[1] = ah[0][1][0];
-            v = ah[0][0][1];
-            t[0] = u[0];
-            t[1] = v;
+            mWorkA[0] = mBodyPtn[0][0][0];
+            mWorkA[1] = mBodyPtn[0][1][0];
+            mBoundCycle = mBodyPtn[0][0][1];
+            mWorkB[0] = mWorkA[0];
+            mWorkB[1] = mBoundCycle;
             anm_ptn_b = 0;
 
 
-            // These are the z thresholds for each body pattern, read as ab[anm_ptn_b]. A 0 for
+            // These are the mSway thresholds for each body pattern, read as mAnimTbl[anm_ptn_b]. A 0 for
             // pattern 0 makes the standing frame toggle almost every frame.
-            ab[0] = 0;
-            ab[1] = 20;
-            ab[2] = 30;
-            ab[3] = 20;
-            ab[4] = 20;
-            ab[5] = 20;
-            ab[6] = 20;
-            ab[7] = 25;
-            ab[8] = 10;
-            ab[9] = 20;
-            ab[10] = 20;
-            ab[11] = 20;
+            mAnimTbl[0] = 0;
+            mAnimTbl[1] = 20;
+            mAnimTbl[2] = 30;
+            mAnimTbl[3] = 20;
+            mAnimTbl[4] = 20;
+            mAnimTbl[5] = 20;
+            mAnimTbl[6] = 20;
+            mAnimTbl[7] = 25;
+            mAnimTbl[8] = 10;
+            mAnimTbl[9] = 20;
+            mAnimTbl[10] = 20;
+            mAnimTbl[11] = 20;
 
             if (mDogType == 2)
             {
@@ -675,7 +675,7 @@ namespace DraraNex
             mFlip = false;
             // The starting frame counter is random from 0 to 9, so dogs created together do not
             // animate in step.
-            m = CUtil.Rand % 10;
+            mBlinkWait = CUtil.Rand % 10;
             mSatiety = 1000;
             mState = 0;
             
@@ -801,9 +801,9 @@ namespace DraraNex
 
             if (mState == eState.Inactive) return;
 
-            // While ao is 0, a target more than 3 units away wakes the dog, clears sit and
-            // marking, and starts walking unless ap is set. Otherwise the dog stands.
-            if (ao == 0)
+            // While mJumpFlag is 0, a target more than 3 units away wakes the dog, clears sit and
+            // marking, and starts walking unless mVJumpFlag is set. Otherwise the dog stands.
+            if (mJumpFlag == 0)
             {
                 if (tagRang > 3)
                 {
@@ -814,7 +814,7 @@ namespace DraraNex
                     isSit = false;
                     isMarking = false;
 
-                    if (ap == 0)
+                    if (mVJumpFlag == 0)
                     {
                         anm_ptn_b = 2;
                         mState = 1;
@@ -823,7 +823,7 @@ namespace DraraNex
                 else
                 {
                     mState = 0;
-                    if (ap == 0)
+                    if (mVJumpFlag == 0)
                     {
                         anm_ptn_b = 0;
                     }
@@ -838,9 +838,9 @@ namespace DraraNex
             else if ((isJump == true) && (isEat == false))
             {
                 anm_ptn_b = 4;
-                if (ao == 0)
+                if (mJumpFlag == 0)
                 {
-                    ao = 1;
+                    mJumpFlag = 1;
                 }
             }
             else
@@ -859,20 +859,20 @@ namespace DraraNex
                     {
                         anm_ptn_b = 6;
                     }
-                    else if (ao != 0)
+                    else if (mJumpFlag != 0)
                     {
                         anm_ptn_b = 4;
                     }
                 }
 
-                // Digging starts only when ap is 0. The sound plays once, on the frame the pattern
+                // Digging starts only when mVJumpFlag is 0. The sound plays once, on the frame the pattern
                 // switches to 7, and not on every frame.
-                if ((isSuna == true) && (ap == 0))
+                if ((isSuna == true) && (mVJumpFlag == 0))
                 {
-                    ap = 1;
+                    mVJumpFlag = 1;
                 }
 
-                if ((ap == 1) && (anm_ptn_b != 7))
+                if ((mVJumpFlag == 1) && (anm_ptn_b != 7))
                 {
                     anm_ptn_b = 7;
                     global::PSM_Pygmy_Lib.Pyg_SoundManager.mpInstance.PlaySound(CSoundEffects.anahori_Wav, 1f, true);
@@ -901,36 +901,36 @@ namespace DraraNex
                 
             }
 
-         // This maps the face state to the head pattern index p. Defense and Weakness2 leave p
+         // This maps the face state to the head pattern index mFaceMotion. Defense and Weakness2 leave mFaceMotion
          // unchanged.
          switch (mStateF)
             {
                 case ElravoFState.Normal:
-                    p = 0;
+                    mFaceMotion = 0;
                     break;
                 case ElravoFState.Contact:
-                 p = 1;
+                 mFaceMotion = 1;
                     break;
                 case ElravoFState.Catch:
-                    p = 3;
+                    mFaceMotion = 3;
                     break;
                 case ElravoFState.Attack:
-                    p = 5;
+                    mFaceMotion = 5;
                     break;
                 case ElravoFState.Predation:
-                    p = 4;
+                    mFaceMotion = 4;
                     break;
                 case ElravoFState.Predation2:
-                    p = 8;
+                    mFaceMotion = 8;
                     break;
                 case ElravoFState.Weakness:
-                    p = 0;
+                    mFaceMotion = 0;
                     break;
                 case ElravoFState.Peace:
-                    p = 2;
+                    mFaceMotion = 2;
                     break;
                 case ElravoFState.Die:
-                    p = 6;
+                    mFaceMotion = 6;
                     break;
                 case ElravoFState.Defense:
                     break;
@@ -945,9 +945,9 @@ namespace DraraNex
 
             if (mState == eState.Inactive) return;
             if (mActive == false) return;
-            // an and mStateF_Old record the state before this frame's changes. The sound code at
+            // mWalkFlag and mStateF_Old record the state before this frame's changes. The sound code at
             // the end compares against them.
-            an = mState;
+            mWalkFlag = mState;
             mStateF_Old = mStateF;
             LifeUpdate();
 
@@ -1074,9 +1074,9 @@ namespace DraraNex
             if (mTarget.X < (mMouthX - 60))
             {
                 tagRang = (float)(System.Math.Abs(mMouthX - mTarget.X));
-                // The walking direction is only updated while ao is 0, so a direction chosen
+                // The walking direction is only updated while mJumpFlag is 0, so a direction chosen
                 // before the jump is kept in the air.
-                if (ao == 0)
+                if (mJumpFlag == 0)
                 {
                     tagVec.X = -1;
                     tagVec.Y = 0;
@@ -1085,7 +1085,7 @@ namespace DraraNex
             else if (mTarget.X > (mMouthX + 60))
             {
                 tagRang = (float)(System.Math.Abs(mTarget.X - mMouthX));
-                if (ao == 0)
+                if (mJumpFlag == 0)
                 {
                     tagVec.X = 1;
                     tagVec.Y = 0;
@@ -1116,35 +1116,35 @@ namespace DraraNex
 
             SetState();
 
-            // m counts frames for the current entry of r. o wraps before it is read, so only r[0]
-            // through r[6] are used as durations here. Each time an entry expires, q toggles
+            // mBlinkWait counts frames for the current entry of mWorkTbl. mRibbitWait wraps before it is read, so only mWorkTbl[0]
+            // through mWorkTbl[6] are used as durations here. Each time an entry expires, mFaceAnim toggles
             // between 0 and 1.
-            m++;
-            if (o > 6) o = 0;
+            mBlinkWait++;
+            if (mRibbitWait > 6) mRibbitWait = 0;
 
-            if (m > r[o])
+            if (mBlinkWait > mWorkTbl[mRibbitWait])
             {
-                m = 0;
-                o++;
-                q++;
-                if (q > 1) q = 0;
+                mBlinkWait = 0;
+                mRibbitWait++;
+                mFaceAnim++;
+                if (mFaceAnim > 1) mFaceAnim = 0;
             }
 
-            // z collects movement: one eighth of the horizontal speed while walking, plus 3 per
-            // frame. When z passes the pattern's entry in ab scaled by ac, aa toggles between 0
-            // and 1. Example: ab = 20 and ac = 1 → a toggle after z exceeds 20.
-            if ((int)z > ((float)ab[anm_ptn_b] * ac))
+            // mSway collects movement: one eighth of the horizontal speed while walking, plus 3 per
+            // frame. When mSway passes the pattern's entry in mAnimTbl scaled by mRate, mBodyAnim toggles between 0
+            // and 1. Example: mAnimTbl = 20 and mRate = 1 → a toggle after mSway exceeds 20.
+            if ((int)mSway > ((float)mAnimTbl[anm_ptn_b] * mRate))
             {
-                z = 0;
-                aa++;
-                if (aa > 1) aa = 0;
+                mSway = 0;
+                mBodyAnim++;
+                if (mBodyAnim > 1) mBodyAnim = 0;
             }
 
-            // The head offset comes from the pattern picked by p and frame q. The body Y offset
-            // comes from anm_ptn_b and frame aa. Only index 1 of body_ofs is refreshed here.
-            head_ofs[0] = ai[p][q][0];
-            head_ofs[1] = ai[p][q][1];
-            body_ofs[1] = aj[anm_ptn_b][aa][1];
+            // The head offset comes from the pattern picked by mFaceMotion and frame mFaceAnim. The body Y offset
+            // comes from anm_ptn_b and frame mBodyAnim. Only index 1 of body_ofs is refreshed here.
+            head_ofs[0] = mHeadOfsTbl[mFaceMotion][mFaceAnim][0];
+            head_ofs[1] = mHeadOfsTbl[mFaceMotion][mFaceAnim][1];
+            body_ofs[1] = mBodyOfsTbl[anm_ptn_b][mBodyAnim][1];
 
 
 
@@ -1153,28 +1153,28 @@ namespace DraraNex
             if ((mState == 1) && (isRun == false) && (isDamage == false) && (isSit == false))
             {
                 mAcc.X += tagVec.X * ((CUtil.Rand % mDex) + 1) * .5f;
-                z += (float)(System.Math.Abs(mAcc.X) * 0.125f);
+                mSway += (float)(System.Math.Abs(mAcc.X) * 0.125f);
             }
  
-            // When ao is 1, one upward impulse is applied, scaled by the vertical gap to a point
-            // 200 below the dog. Example: Y 300 and target 400 → |500 - 400| × 0.03 = 3. ao then
+            // When mJumpFlag is 1, one upward impulse is applied, scaled by the vertical gap to a point
+            // 200 below the dog. Example: Y 300 and target 400 → |500 - 400| × 0.03 = 3. mJumpFlag then
             // becomes 2, so the impulse happens once per jump.
-            if (ao == 1)
+            if (mJumpFlag == 1)
             {
                 mAcc.Y -= (float)(System.Math.Abs((mPos.Y + 200) - mTarget.Y) * .03f);
-                ao = 2;
-                z += 3;
+                mJumpFlag = 2;
+                mSway += 3;
             }
             else
             {
-                // Gravity depends on the state. Leaving a dig (ap 1 and no longer isSuna) lifts at
+                // Gravity depends on the state. Leaving a dig (mVJumpFlag 1 and no longer isSuna) lifts at
                 // 0.196 per frame. A rising jump falls faster at 0.294. Otherwise the dog falls at
                 // 0.196.
-                if ((isSuna == false) && (ap == 1))
+                if ((isSuna == false) && (mVJumpFlag == 1))
                 {
                     mAcc.Y += -0.196f;
                 }
-                else if (ao == 2)
+                else if (mJumpFlag == 2)
                 {
                     mAcc.Y += 0.294f;
                 }
@@ -1182,7 +1182,7 @@ namespace DraraNex
                 {
                      mAcc.Y += 0.196f;
                 }
-                z += 3;
+                mSway += 3;
             }
             // The order matters: move first, then snap to the ground, then draw, so the sprite
             // shows the corrected position.
@@ -1314,58 +1314,58 @@ namespace DraraNex
             // counter builds up.
             if (mMouthX > stage_w + ElravoApp.mpInstance.mStgColWidthH + 40)
             {
-                // af[0] == 0 means no push is active. Only the first frame past the edge sets the
-                // step and ag and moves the curtain for the viewed stage, so the curtain moves
+                // mBodyShift[0] == 0 means no push is active. Only the first frame past the edge sets the
+                // step and mSwayCount and moves the curtain for the viewed stage, so the curtain moves
                 // once per push.
-                if (af[0] == 0)
+                if (mBodyShift[0] == 0)
                 {
-                    af[0] = 3;
-                    ag = 1;
+                    mBodyShift[0] = 3;
+                    mSwayCount = 1;
                     if (StageManger.mpInstance.mViewTargrt == mStg)
                     {
                         CurtainManager.mpInstance.MoveEdge(eDir.Right);
                     }
                 }
-                ae[0] -= af[0];
+                mHeadShift[0] -= mBodyShift[0];
                 mPos.X = mPos_old.X;
             }
             else if (mMouthX < stage_w - ElravoApp.mpInstance.mStgColWidthH - 40)
             {
-                if (af[0] == 0)
+                if (mBodyShift[0] == 0)
                 {
-                    af[0] = 3;
-                    ag = 2;
+                    mBodyShift[0] = 3;
+                    mSwayCount = 2;
                     if (StageManger.mpInstance.mViewTargrt == mStg)
                     {
                         CurtainManager.mpInstance.MoveEdge(eDir.Left);
                     }
                 }
-                ae[0] += af[0];
+                mHeadShift[0] += mBodyShift[0];
                 mPos.X = mPos_old.X;
             }
 
-            // Once the push past an edge has gone beyond 10 in the direction set by ag, the
+            // Once the push past an edge has gone beyond 10 in the direction set by mSwayCount, the
             // per-frame step drops from 3 to 2. With the decay at the end of this method, the net
             // change per frame falls from 2 to 1. Example for the right edge: 0, -2, -4 … -12,
             // then -13, -14 … until the value passes -20.
-            if (ag == 1 && ae[0] < -10)
+            if (mSwayCount == 1 && mHeadShift[0] < -10)
             {
-                af[0] = 2;
+                mBodyShift[0] = 2;
             }
-            else if (ag == 2 && ae[0] > 10)
+            else if (mSwayCount == 2 && mHeadShift[0] > 10)
             {
-                af[0] = 2;
+                mBodyShift[0] = 2;
             }
 
             // Reaching ±20 ends the push. The value is clamped, the step is reset, and a stage
-            // change is requested only if ag shows the push came from an edge. ag is cleared
+            // change is requested only if mSwayCount shows the push came from an edge. mSwayCount is cleared
             // afterwards so the request fires once per push.
-            if (ae[0] > 20)
+            if (mHeadShift[0] > 20)
             {
-                ae[0] = 20;
+                mHeadShift[0] = 20;
 
-                af[0] = 0;
-                if (ag != 0)
+                mBodyShift[0] = 0;
+                if (mSwayCount != 0)
                 {
                     next_stg = StageManger.mpInstance.ChangeStage(true, mStg, mCompass, true);
                     // The position is moved and StageChange runs only when StageManger returned a
@@ -1385,13 +1385,13 @@ namespace DraraNex
                     }
                     mStg = next_stg;
                 }
-                ag = 0;
+                mSwayCount = 0;
             }
-            else if (ae[0] < -20)
+            else if (mHeadShift[0] < -20)
             {
-                ae[0] = -20;
-                af[0] = 0;
-                if (ag != 0)
+                mHeadShift[0] = -20;
+                mBodyShift[0] = 0;
+                if (mSwayCount != 0)
                 {
                     next_stg = StageManger.mpInstance.ChangeStage(false, mStg, mCompass, true);
                     if (next_stg != mStg)
@@ -1403,18 +1403,18 @@ namespace DraraNex
                     }
                     mStg = next_stg;
                 }
-                ag = 0;
+                mSwayCount = 0;
             }
 
             // Every frame the push value moves one step back toward zero. A dog that stops
             // pressing on the edge therefore lets the counter drain.
-            if (ae[0] > 0)
+            if (mHeadShift[0] > 0)
             {
-                ae[0]--;
+                mHeadShift[0]--;
             }
-            else if (ae[0] < 0)
+            else if (mHeadShift[0] < 0)
             {
-                ae[0]++;
+                mHeadShift[0]++;
             }
 
         }

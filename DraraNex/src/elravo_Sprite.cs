@@ -24,282 +24,282 @@ namespace DraraNex
 		}
 		
 		/// <summary>
-		/// Fills the head (s), body (ah) and offset (ai, aj) tables. Each entry is [pattern][frame
+		/// Fills the head (mHeadPtn), body (mBodyPtn) and offset (mHeadOfsTbl, mBodyOfsTbl) tables. Each entry is [pattern][frame
 		/// 0 or 1][col or row], so each pattern toggles between two frames.
 		/// </summary>
 		public override void Init()
 		{
-			// Only s[0] to s[8] are filled below, and Update indexes s with p, which stays 0 here.
+			// Only mHeadPtn[0] to mHeadPtn[8] are filled below, and Update indexes mHeadPtn with mFaceMotion, which stays 0 here.
 			for(int i = 0;i<10;i++)
 			{
-				s[i] = new int[2][];
-				s[i][0] = new int[2];
-				s[i][1] = new int[2];
+				mHeadPtn[i] = new int[2][];
+				mHeadPtn[i][0] = new int[2];
+				mHeadPtn[i][1] = new int[2];
 			}
 			for(int i = 0;i<12;i++)
 			{
-				ah[i] = new int[2][];
-				ah[i][0] = new int[2];
-				ah[i][1] = new int[2];
+				mBodyPtn[i] = new int[2][];
+				mBodyPtn[i][0] = new int[2];
+				mBodyPtn[i][1] = new int[2];
 				
-				ai[i] = new int[2][];
-				ai[i][0] = new int[2];
-				ai[i][1] = new int[2];
+				mHeadOfsTbl[i] = new int[2][];
+				mHeadOfsTbl[i][0] = new int[2];
+				mHeadOfsTbl[i][1] = new int[2];
 				
-				aj[i] = new int[2][];
-				aj[i][0] = new int[2];
-				aj[i][1] = new int[2];
+				mBodyOfsTbl[i] = new int[2][];
+				mBodyOfsTbl[i][0] = new int[2];
+				mBodyOfsTbl[i][1] = new int[2];
 			}
-			s[0][0][0] = 4;
-			s[0][0][1] = 0;
-			s[0][1][0] = 4;
-			s[0][1][1] = 0;
-			s[1][0][0] = 2;
-			s[1][0][1] = 0;
-			s[1][1][0] = 3;
-			s[1][1][1] = 0;
-			s[2][0][0] = 4;
-			s[2][0][1] = 0;
-			s[2][1][0] = 5;
-			s[2][1][1] = 0;
+			mHeadPtn[0][0][0] = 4;
+			mHeadPtn[0][0][1] = 0;
+			mHeadPtn[0][1][0] = 4;
+			mHeadPtn[0][1][1] = 0;
+			mHeadPtn[1][0][0] = 2;
+			mHeadPtn[1][0][1] = 0;
+			mHeadPtn[1][1][0] = 3;
+			mHeadPtn[1][1][1] = 0;
+			mHeadPtn[2][0][0] = 4;
+			mHeadPtn[2][0][1] = 0;
+			mHeadPtn[2][1][0] = 5;
+			mHeadPtn[2][1][1] = 0;
 			
-			s[3][0][0] = 0;
-			s[3][0][1] = 1;
-			s[3][1][0] = 1;
-			s[3][1][1] = 1;
-			s[4][0][0] = 2;
-			s[4][0][1] = 1;
-			s[4][1][0] = 3;
-			s[4][1][1] = 1;
-			s[5][0][0] = 4;
-			s[5][0][1] = 1;
-			s[5][1][0] = 5;
-			s[5][1][1] = 1;
+			mHeadPtn[3][0][0] = 0;
+			mHeadPtn[3][0][1] = 1;
+			mHeadPtn[3][1][0] = 1;
+			mHeadPtn[3][1][1] = 1;
+			mHeadPtn[4][0][0] = 2;
+			mHeadPtn[4][0][1] = 1;
+			mHeadPtn[4][1][0] = 3;
+			mHeadPtn[4][1][1] = 1;
+			mHeadPtn[5][0][0] = 4;
+			mHeadPtn[5][0][1] = 1;
+			mHeadPtn[5][1][0] = 5;
+			mHeadPtn[5][1][1] = 1;
 			
-			s[6][0][0] = 0;
-			s[6][0][1] = 2;
-			s[6][1][0] = 1;
-			s[6][1][1] = 2;
-			s[7][0][0] = 2;
-			s[7][0][1] = 2;
-			s[7][1][0] = 3;
-			s[7][1][1] = 2;
-			s[8][0][0] = 4;
-			s[8][0][1] = 2;
-			s[8][1][0] = 5;
-			s[8][1][1] = 2;
+			mHeadPtn[6][0][0] = 0;
+			mHeadPtn[6][0][1] = 2;
+			mHeadPtn[6][1][0] = 1;
+			mHeadPtn[6][1][1] = 2;
+			mHeadPtn[7][0][0] = 2;
+			mHeadPtn[7][0][1] = 2;
+			mHeadPtn[7][1][0] = 3;
+			mHeadPtn[7][1][1] = 2;
+			mHeadPtn[8][0][0] = 4;
+			mHeadPtn[8][0][1] = 2;
+			mHeadPtn[8][1][0] = 5;
+			mHeadPtn[8][1][1] = 2;
 			
 			// Start on pattern 0, frame 0, of the head table.
-			k[0] = s[0][0][0];
-			k[1] = s[0][1][0];
-			l = s[0][0][1];
-			j[0] = k[0];
-			j[1] = l;
-			p = 0;
+			mPageA[0] = mHeadPtn[0][0][0];
+			mPageA[1] = mHeadPtn[0][1][0];
+			mIntentWait = mHeadPtn[0][0][1];
+			mPageB[0] = mPageA[0];
+			mPageB[1] = mIntentWait;
+			mFaceMotion = 0;
 			
-			// Frame counts for head pattern o. Update advances o once m goes past r[o], and o
-			// wraps after 6, so only r[0] to r[6] are read.
-			r[0] = 5;
-			r[1] = 30;
-			r[2] = 5;
-			r[3] = 60;
-			r[4] = 5;
-			r[5] = 5;
-			r[6] = 30;
-			r[7] = 30;
-			r[8] = 20;
+			// Frame counts for head pattern mRibbitWait. Update advances mRibbitWait once mBlinkWait goes past mWorkTbl[mRibbitWait], and mRibbitWait
+			// wraps after 6, so only mWorkTbl[0] to mWorkTbl[6] are read.
+			mWorkTbl[0] = 5;
+			mWorkTbl[1] = 30;
+			mWorkTbl[2] = 5;
+			mWorkTbl[3] = 60;
+			mWorkTbl[4] = 5;
+			mWorkTbl[5] = 5;
+			mWorkTbl[6] = 30;
+			mWorkTbl[7] = 30;
+			mWorkTbl[8] = 20;
 			
 			
 			// Body cells by animation pattern; anm_ptn_b only reaches 0, 1 and 2 in Update, so
 			// entries 3 to 11 are never read here.
-			ah[0][0][0] = 1;
-			ah[0][0][1] = 1;
-			ah[0][1][0] = 1;
-			ah[0][1][1] = 1;
+			mBodyPtn[0][0][0] = 1;
+			mBodyPtn[0][0][1] = 1;
+			mBodyPtn[0][1][0] = 1;
+			mBodyPtn[0][1][1] = 1;
 			
-			ah[1][0][0] = 2;
-			ah[1][0][1] = 1;
-			ah[1][1][0] = 2;
-			ah[1][1][1] = 1;
+			mBodyPtn[1][0][0] = 2;
+			mBodyPtn[1][0][1] = 1;
+			mBodyPtn[1][1][0] = 2;
+			mBodyPtn[1][1][1] = 1;
 			
-			ah[2][0][0] = 0;
-			ah[2][0][1] = 2;
-			ah[2][1][0] = 0;
-			ah[2][1][1] = 2;
+			mBodyPtn[2][0][0] = 0;
+			mBodyPtn[2][0][1] = 2;
+			mBodyPtn[2][1][0] = 0;
+			mBodyPtn[2][1][1] = 2;
 			
-			ah[3][0][0] = 1;
-			ah[3][0][1] = 1;
-			ah[3][1][0] = 1;
-			ah[3][1][1] = 1;
+			mBodyPtn[3][0][0] = 1;
+			mBodyPtn[3][0][1] = 1;
+			mBodyPtn[3][1][0] = 1;
+			mBodyPtn[3][1][1] = 1;
 			
-			ah[4][0][0] = 2;
-			ah[4][0][1] = 1;
-			ah[4][1][0] = 3;
-			ah[4][1][1] = 1;
+			mBodyPtn[4][0][0] = 2;
+			mBodyPtn[4][0][1] = 1;
+			mBodyPtn[4][1][0] = 3;
+			mBodyPtn[4][1][1] = 1;
 			
-			ah[5][0][0] = 1;
-			ah[5][0][1] = 1;
-			ah[5][1][0] = 4;
-			ah[5][1][1] = 1;
+			mBodyPtn[5][0][0] = 1;
+			mBodyPtn[5][0][1] = 1;
+			mBodyPtn[5][1][0] = 4;
+			mBodyPtn[5][1][1] = 1;
 			
-			ah[6][0][0] = 1;
-			ah[6][0][1] = 2;
-			ah[6][1][0] = 1;
-			ah[6][1][1] = 2;
+			mBodyPtn[6][0][0] = 1;
+			mBodyPtn[6][0][1] = 2;
+			mBodyPtn[6][1][0] = 1;
+			mBodyPtn[6][1][1] = 2;
 			
-			ah[7][0][0] = 0;
-			ah[7][0][1] = 4;
-			ah[7][1][0] = 1;
-			ah[7][1][1] = 4;
+			mBodyPtn[7][0][0] = 0;
+			mBodyPtn[7][0][1] = 4;
+			mBodyPtn[7][1][0] = 1;
+			mBodyPtn[7][1][1] = 4;
 			
-			ah[8][0][0] = 2;
-			ah[8][0][1] = 4;
-			ah[8][1][0] = 3;
-			ah[8][1][1] = 4;
+			mBodyPtn[8][0][0] = 2;
+			mBodyPtn[8][0][1] = 4;
+			mBodyPtn[8][1][0] = 3;
+			mBodyPtn[8][1][1] = 4;
 			
-			ah[9][0][0] = 2;
-			ah[9][0][1] = 3;
-			ah[9][1][0] = 3;
-			ah[9][1][1] = 3;
+			mBodyPtn[9][0][0] = 2;
+			mBodyPtn[9][0][1] = 3;
+			mBodyPtn[9][1][0] = 3;
+			mBodyPtn[9][1][1] = 3;
 			
-			ah[10][0][0] = 1;
-			ah[10][0][1] = 1;
-			ah[10][1][0] = 1;
-			ah[10][1][1] = 1;
+			mBodyPtn[10][0][0] = 1;
+			mBodyPtn[10][0][1] = 1;
+			mBodyPtn[10][1][0] = 1;
+			mBodyPtn[10][1][1] = 1;
 			
-			ah[11][0][0] = 1;
-			ah[11][0][1] = 2;
-			ah[11][1][0] = 2;
-			ah[11][1][1] = 2;
+			mBodyPtn[11][0][0] = 1;
+			mBodyPtn[11][0][1] = 2;
+			mBodyPtn[11][1][0] = 2;
+			mBodyPtn[11][1][1] = 2;
 			
-			u[0] = ah[0][0][0];
-			u[1] = ah[0][1][0];
-			v = ah[0][0][1];
-			t[0] = u[0];
-			t[1] = v;
+			mWorkA[0] = mBodyPtn[0][0][0];
+			mWorkA[1] = mBodyPtn[0][1][0];
+			mBoundCycle = mBodyPtn[0][0][1];
+			mWorkB[0] = mWorkA[0];
+			mWorkB[1] = mBoundCycle;
 			
 			anm_ptn_b = 0;
 			
-			// Per-pattern wait before the body frame toggles. It is compared against z, scaled by
-			// ac.
-			ab[0] = 0;
-			ab[1] = 20;
-			ab[2] = 30;
-			ab[3] = 20;
-			ab[4] = 20;
-			ab[5] = 20;
-			ab[6] = 20;
-			ab[7] = 25;
-			ab[8] = 10;
-			ab[9] = 20;
-			ab[10] = 20;
-			ab[11] = 20;
+			// Per-pattern wait before the body frame toggles. It is compared against mSway, scaled by
+			// mRate.
+			mAnimTbl[0] = 0;
+			mAnimTbl[1] = 20;
+			mAnimTbl[2] = 30;
+			mAnimTbl[3] = 20;
+			mAnimTbl[4] = 20;
+			mAnimTbl[5] = 20;
+			mAnimTbl[6] = 20;
+			mAnimTbl[7] = 25;
+			mAnimTbl[8] = 10;
+			mAnimTbl[9] = 20;
+			mAnimTbl[10] = 20;
+			mAnimTbl[11] = 20;
 			
 			// Head offset per pattern and frame, in unscaled pixels. It is multiplied by mScale
 			// when the head is placed.
-			ai[0][0][0] = 80;
-			ai[0][0][1] = -25;
-			ai[0][1][0] = 80;
-			ai[0][1][1] = -25;
-			ai[1][0][0] = 80;
-			ai[1][0][1] = 10;
-			ai[1][1][0] = 80;
-			ai[1][1][1] = 10;
-			ai[2][0][0] = 80;
-			ai[2][0][1] = -25;
-			ai[2][1][0] = 80;
-			ai[2][1][1] = -25;
-			ai[3][0][0] = 80;
-			ai[3][0][1] = 15;
-			ai[3][1][0] = 80;
-			ai[3][1][1] = 15;
-			ai[4][0][0] = 80;
-			ai[4][0][1] = 10;
-			ai[4][1][0] = 80;
-			ai[4][1][1] = 10;
-			ai[5][0][0] = 80;
-			ai[5][0][1] = 15;
-			ai[5][1][0] = 80;
-			ai[5][1][1] = 15;
-			ai[6][0][0] = 60;
-			ai[6][0][1] = 35;
-			ai[6][1][0] = 60;
-			ai[6][1][1] = 35;
-			ai[7][0][0] = 80;
-			ai[7][0][1] = 10;
-			ai[7][1][0] = 80;
-			ai[7][1][1] = 10;
-			ai[8][0][0] = 80;
-			ai[8][0][1] = 8;
-			ai[8][1][0] = 80;
-			ai[8][1][1] = 14;
-			ai[9][0][0] = 60;
-			ai[9][0][1] = 45;
-			ai[9][1][0] = 60;
-			ai[9][1][1] = 45;
-			ai[10][0][0] = 60;
-			ai[10][0][1] = 30;
-			ai[10][1][0] = 60;
-			ai[10][1][1] = 30;
-			ai[11][0][0] = 60;
-			ai[11][0][1] = 30;
-			ai[11][1][0] = 60;
-			ai[11][1][1] = 30;
+			mHeadOfsTbl[0][0][0] = 80;
+			mHeadOfsTbl[0][0][1] = -25;
+			mHeadOfsTbl[0][1][0] = 80;
+			mHeadOfsTbl[0][1][1] = -25;
+			mHeadOfsTbl[1][0][0] = 80;
+			mHeadOfsTbl[1][0][1] = 10;
+			mHeadOfsTbl[1][1][0] = 80;
+			mHeadOfsTbl[1][1][1] = 10;
+			mHeadOfsTbl[2][0][0] = 80;
+			mHeadOfsTbl[2][0][1] = -25;
+			mHeadOfsTbl[2][1][0] = 80;
+			mHeadOfsTbl[2][1][1] = -25;
+			mHeadOfsTbl[3][0][0] = 80;
+			mHeadOfsTbl[3][0][1] = 15;
+			mHeadOfsTbl[3][1][0] = 80;
+			mHeadOfsTbl[3][1][1] = 15;
+			mHeadOfsTbl[4][0][0] = 80;
+			mHeadOfsTbl[4][0][1] = 10;
+			mHeadOfsTbl[4][1][0] = 80;
+			mHeadOfsTbl[4][1][1] = 10;
+			mHeadOfsTbl[5][0][0] = 80;
+			mHeadOfsTbl[5][0][1] = 15;
+			mHeadOfsTbl[5][1][0] = 80;
+			mHeadOfsTbl[5][1][1] = 15;
+			mHeadOfsTbl[6][0][0] = 60;
+			mHeadOfsTbl[6][0][1] = 35;
+			mHeadOfsTbl[6][1][0] = 60;
+			mHeadOfsTbl[6][1][1] = 35;
+			mHeadOfsTbl[7][0][0] = 80;
+			mHeadOfsTbl[7][0][1] = 10;
+			mHeadOfsTbl[7][1][0] = 80;
+			mHeadOfsTbl[7][1][1] = 10;
+			mHeadOfsTbl[8][0][0] = 80;
+			mHeadOfsTbl[8][0][1] = 8;
+			mHeadOfsTbl[8][1][0] = 80;
+			mHeadOfsTbl[8][1][1] = 14;
+			mHeadOfsTbl[9][0][0] = 60;
+			mHeadOfsTbl[9][0][1] = 45;
+			mHeadOfsTbl[9][1][0] = 60;
+			mHeadOfsTbl[9][1][1] = 45;
+			mHeadOfsTbl[10][0][0] = 60;
+			mHeadOfsTbl[10][0][1] = 30;
+			mHeadOfsTbl[10][1][0] = 60;
+			mHeadOfsTbl[10][1][1] = 30;
+			mHeadOfsTbl[11][0][0] = 60;
+			mHeadOfsTbl[11][0][1] = 30;
+			mHeadOfsTbl[11][1][0] = 60;
+			mHeadOfsTbl[11][1][1] = 30;
 			
 			// Body vertical offset per pattern and frame; only index [1] of each cell is read.
-			aj[0][0][0] = 0;
-			aj[0][0][1] = 20;
-			aj[0][1][0] = 0;
-			aj[0][1][1] = 20;
-			aj[1][0][0] = 0;
-			aj[1][0][1] = 20;
-			aj[1][1][0] = 0;
-			aj[1][1][1] = 20;
-			aj[2][0][0] = 0;
-			aj[2][0][1] = 20;
-			aj[2][1][0] = 0;
-			aj[2][1][1] = 20;
-			aj[3][0][0] = 0;
-			aj[3][0][1] = 0;
-			aj[3][1][0] = 0;
-			aj[3][1][1] = 0;
-			aj[4][0][0] = 0;
-			aj[4][0][1] = 0;
-			aj[4][1][0] = 0;
-			aj[4][1][1] = 0;
-			aj[5][0][0] = 0;
-			aj[5][0][1] = 0;
-			aj[5][1][0] = 0;
-			aj[5][1][1] = 0;
-			aj[6][0][0] = 0;
-			aj[6][0][1] = 0;
-			aj[6][1][0] = 0;
-			aj[6][1][1] = 0;
-			aj[7][0][0] = -5;
-			aj[7][0][1] = 0;
-			aj[7][1][0] = -5;
-			aj[7][1][1] = -1;
-			aj[8][0][0] = 0;
-			aj[8][0][1] = 0;
-			aj[8][1][0] = 0;
-			aj[8][1][1] = 0;
-			aj[9][0][0] = 0;
-			aj[9][0][1] = 0;
-			aj[9][1][0] = 0;
-			aj[9][1][1] = 0;
-			aj[10][0][0] = 0;
-			aj[10][0][1] = 0;
-			aj[10][1][0] = 0;
-			aj[10][1][1] = 0;
-			aj[11][0][0] = 0;
-			aj[11][0][1] = 0;
-			aj[11][1][0] = 0;
-			aj[11][1][1] = 0;
+			mBodyOfsTbl[0][0][0] = 0;
+			mBodyOfsTbl[0][0][1] = 20;
+			mBodyOfsTbl[0][1][0] = 0;
+			mBodyOfsTbl[0][1][1] = 20;
+			mBodyOfsTbl[1][0][0] = 0;
+			mBodyOfsTbl[1][0][1] = 20;
+			mBodyOfsTbl[1][1][0] = 0;
+			mBodyOfsTbl[1][1][1] = 20;
+			mBodyOfsTbl[2][0][0] = 0;
+			mBodyOfsTbl[2][0][1] = 20;
+			mBodyOfsTbl[2][1][0] = 0;
+			mBodyOfsTbl[2][1][1] = 20;
+			mBodyOfsTbl[3][0][0] = 0;
+			mBodyOfsTbl[3][0][1] = 0;
+			mBodyOfsTbl[3][1][0] = 0;
+			mBodyOfsTbl[3][1][1] = 0;
+			mBodyOfsTbl[4][0][0] = 0;
+			mBodyOfsTbl[4][0][1] = 0;
+			mBodyOfsTbl[4][1][0] = 0;
+			mBodyOfsTbl[4][1][1] = 0;
+			mBodyOfsTbl[5][0][0] = 0;
+			mBodyOfsTbl[5][0][1] = 0;
+			mBodyOfsTbl[5][1][0] = 0;
+			mBodyOfsTbl[5][1][1] = 0;
+			mBodyOfsTbl[6][0][0] = 0;
+			mBodyOfsTbl[6][0][1] = 0;
+			mBodyOfsTbl[6][1][0] = 0;
+			mBodyOfsTbl[6][1][1] = 0;
+			mBodyOfsTbl[7][0][0] = -5;
+			mBodyOfsTbl[7][0][1] = 0;
+			mBodyOfsTbl[7][1][0] = -5;
+			mBodyOfsTbl[7][1][1] = -1;
+			mBodyOfsTbl[8][0][0] = 0;
+			mBodyOfsTbl[8][0][1] = 0;
+			mBodyOfsTbl[8][1][0] = 0;
+			mBodyOfsTbl[8][1][1] = 0;
+			mBodyOfsTbl[9][0][0] = 0;
+			mBodyOfsTbl[9][0][1] = 0;
+			mBodyOfsTbl[9][1][0] = 0;
+			mBodyOfsTbl[9][1][1] = 0;
+			mBodyOfsTbl[10][0][0] = 0;
+			mBodyOfsTbl[10][0][1] = 0;
+			mBodyOfsTbl[10][1][0] = 0;
+			mBodyOfsTbl[10][1][1] = 0;
+			mBodyOfsTbl[11][0][0] = 0;
+			mBodyOfsTbl[11][0][1] = 0;
+			mBodyOfsTbl[11][1][0] = 0;
+			mBodyOfsTbl[11][1][1] = 0;
 			
 			mScale = 1.4f;
 			mFlip = false;
 			// Random start on the head frame timer, so several dogs do not blink in step.
-			m = CUtil.Rand%10;
+			mBlinkWait = CUtil.Rand%10;
 			mSatiety = 1000;
 			mState = 0;
 			mStateF = ElravoFState.Normal;
@@ -363,36 +363,36 @@ namespace DraraNex
 
 			
 			
-			if(o>6)
+			if(mRibbitWait>6)
 			{
-				o= 0;
+				mRibbitWait= 0;
 			}
-			if(m>r[o])
+			if(mBlinkWait>mWorkTbl[mRibbitWait])
 			{
-			m=0;
-			o++;
-			q++;
-			if(q>1)
+			mBlinkWait=0;
+			mRibbitWait++;
+			mFaceAnim++;
+			if(mFaceAnim>1)
 			{
-				q=0;
+				mFaceAnim=0;
 			}
 			}
 			
-			// Body frame toggles after ab[anm_ptn_b]*ac ticks. For example, pattern 1 with ac = 1
+			// Body frame toggles after mAnimTbl[anm_ptn_b]*mRate ticks. For example, pattern 1 with mRate = 1
 			// toggles after 20.
-			if(((int)z)>ab[anm_ptn_b]*ac)
+			if(((int)mSway)>mAnimTbl[anm_ptn_b]*mRate)
 			{
-			z=0;
-			aa++;
-			if(aa>1)
+			mSway=0;
+			mBodyAnim++;
+			if(mBodyAnim>1)
 			{
-				aa=0;
+				mBodyAnim=0;
 			}
 			}
 			
-			head_ofs[0] = ai[p][q][0];
-			head_ofs[1] = ai[p][q][1];	
-			body_ofs[1] = aj[anm_ptn_b][aa][1];
+			head_ofs[0] = mHeadOfsTbl[mFaceMotion][mFaceAnim][0];
+			head_ofs[1] = mHeadOfsTbl[mFaceMotion][mFaceAnim][1];	
+			body_ofs[1] = mBodyOfsTbl[anm_ptn_b][mBodyAnim][1];
 			
 			
 			mPos += mAcc;	
@@ -421,20 +421,20 @@ namespace DraraNex
 			// width minus the head offset.
 			if(mFlip)
 			{
-				mSprite.UpdateHead(mPos.X-(mBodySize[0]-head_ofs[0])*mScale+mHeadSize[0]*mScale+ae[0], mPos.Y-head_ofs[1]*mScale-body_ofs[1]*mScale, mHeadSize[0], mHeadSize[1], mScale, 0, s[p][q][0], s[p][q][1], mFlip);
+				mSprite.UpdateHead(mPos.X-(mBodySize[0]-head_ofs[0])*mScale+mHeadSize[0]*mScale+mHeadShift[0], mPos.Y-head_ofs[1]*mScale-body_ofs[1]*mScale, mHeadSize[0], mHeadSize[1], mScale, 0, mHeadPtn[mFaceMotion][mFaceAnim][0], mHeadPtn[mFaceMotion][mFaceAnim][1], mFlip);
 			}
 			else
 			{
-				mSprite.UpdateHead(mPos.X-head_ofs[0]*mScale+ae[0],  mPos.Y-head_ofs[1]*mScale-body_ofs[1]*mScale, mHeadSize[0], mHeadSize[1], mScale, 0, s[p][q][0], s[p][q][1], mFlip);
+				mSprite.UpdateHead(mPos.X-head_ofs[0]*mScale+mHeadShift[0],  mPos.Y-head_ofs[1]*mScale-body_ofs[1]*mScale, mHeadSize[0], mHeadSize[1], mScale, 0, mHeadPtn[mFaceMotion][mFaceAnim][0], mHeadPtn[mFaceMotion][mFaceAnim][1], mFlip);
 			}
 	
 			if(mFlip)
 			{
-				mSprite.UpdateBody(mPos.X+body_ofs[0]-(mBodySize[0]-mHeadSize[0])*mScale, mPos.Y+body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0, ah[anm_ptn_b][aa][0], ah[anm_ptn_b][aa][1], mFlip);
+				mSprite.UpdateBody(mPos.X+body_ofs[0]-(mBodySize[0]-mHeadSize[0])*mScale, mPos.Y+body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0, mBodyPtn[anm_ptn_b][mBodyAnim][0], mBodyPtn[anm_ptn_b][mBodyAnim][1], mFlip);
 			}
 			else
 			{
-				mSprite.UpdateBody(mPos.X+body_ofs[0], mPos.Y+body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0, ah[anm_ptn_b][aa][0], ah[anm_ptn_b][aa][1], mFlip);
+				mSprite.UpdateBody(mPos.X+body_ofs[0], mPos.Y+body_ofs[1], mBodySize[0], mBodySize[1], mScale, 0, mBodyPtn[anm_ptn_b][mBodyAnim][0], mBodyPtn[anm_ptn_b][mBodyAnim][1], mFlip);
 			}
 		
 		
