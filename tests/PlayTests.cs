@@ -281,9 +281,10 @@ namespace DraraNex.Tests
         public void TwoMealsLeaveTwoWastes()
         {
             BodyManager body = BodyManager.mpInstance;
-            for (int meal = 0; meal < 2; meal++)
+            ObjSprite[] meals = StageManger.mpInstance.mStage.SelectMany(s => s.mpObj)
+                .Where(o => o.mActive && o.mType != ObjectType.Element && o.mType != ObjectType.Wave && o.mInfo[8] == 0).Take(2).ToArray();
+            foreach (ObjSprite food in meals)
             {
-                ObjSprite food = StageManger.mpInstance.mStage[Area].mpObj.First(o => o.mActive && o.mType != ObjectType.Element && o.mType != ObjectType.Wave && o.mInfo[8] == 0);
                 food.mActive = false;
                 body.AddFood(food);
                 Game.Until(() => !body.mFood.Any(f => f.mActive), 12000);
