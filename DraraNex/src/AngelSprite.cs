@@ -222,7 +222,7 @@ namespace DraraNex
 					mSoundFrame = 0;
 					
 					if( CUtil.Rand%2 == 0 ){
-						Pyg_SoundManager.mpInstance.PlaySound( (int)CSoundEffects.enzi1, 1.0f, true );
+						Pyg_SoundManager.mpInstance.PlaySound( CSoundEffects.enzi1, 1.0f, true );
 					}
 				}
 			}

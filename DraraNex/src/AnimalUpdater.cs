@@ -214,11 +214,11 @@ namespace DraraNex
                                 {
                                     if (CUtil.Rand % 2 == 0)
                                     {
-                                        mObj.mAcc.X += (float)speed * 0.35f;
+                                        mObj.mAcc.X += speed * 0.35f;
                                     }
                                     else
                                     {
-                                        mObj.mAcc.X += (float)speed * -0.35f;
+                                        mObj.mAcc.X += speed * -0.35f;
                                     }
 
                                     // The next push comes 60 to 119 frames later.
@@ -238,22 +238,22 @@ namespace DraraNex
                                         if (ret2 == 2)//右に移動
                                         {
                                             mObj.mCompass = false;
-                                            mObj.mAcc.X += (float)speed * 0.35f;
+                                            mObj.mAcc.X += speed * 0.35f;
                                         }
                                         else if (ret2 == 4)
                                         {
                                             mObj.mCompass = false;
-                                            mObj.mAcc.X += (float)speed * -0.35f;
+                                            mObj.mAcc.X += speed * -0.35f;
                                         }
                                         else if (ret2 == 3)
                                         {
                                             mObj.mCompass = true;
-                                            mObj.mAcc.X += (float)speed * 0.35f;
+                                            mObj.mAcc.X += speed * 0.35f;
                                         }
                                         else if (ret2 == 1)
                                         {
                                             mObj.mCompass = true;
-                                            mObj.mAcc.X += (float)speed * -0.35f;
+                                            mObj.mAcc.X += speed * -0.35f;
                                         }
                                     }
                                 }

@@ -835,7 +835,7 @@ namespace DraraNex
 
             LifeUpdate();
 
-            mWalkFlag = (int)mState;
+            mWalkFlag = mState;
 
             if (mHp <= 0)
             {
@@ -1286,11 +1286,11 @@ namespace DraraNex
                     Vector2 pos = mPos;
                     if (mFlip)
                     {
-                        pos.X = (float)(mMouthX - (mBodySize[0] >> 1));
+                        pos.X = mMouthX - (mBodySize[0] >> 1);
                     }
                     else
                     {
-                        pos.X = (float)(mMouthX + (mBodySize[0] >> 1));
+                        pos.X = mMouthX + (mBodySize[0] >> 1);
                     }
 
                     pos.Y = mPos.Y;
@@ -1592,7 +1592,7 @@ namespace DraraNex
 
                                 mSlaver.mRender = true;
                                 mSlaver.mFrame = 0;
-                                mSlaver.mRow = (int)(CUtil.Rand % 2);
+                                mSlaver.mRow = CUtil.Rand % 2;
                                 mSlaver.mCol = 0;
 
                                 Predation();
@@ -1685,7 +1685,7 @@ namespace DraraNex
 
             // The vertical distance is measured from 20 above the feet. The vertical checks of
             // under 30 (touch) and over 60 (FLY) both use this value.
-            tagRangY = (float)Math.Abs(mPos.Y - 20 - mTarget.Y);
+            tagRangY = Math.Abs(mPos.Y - 20 - mTarget.Y);
            
 
 
@@ -1694,7 +1694,7 @@ namespace DraraNex
             // changes while mJumpFlag is 0, so the dog cannot turn in mid-air.
             if (mTarget.X < mMouthX-60)
             {
-                tagRang = (float)Math.Abs(mMouthX - mTarget.X);
+                tagRang = Math.Abs(mMouthX - mTarget.X);
                 if (mMode == (int)ElravoMode.FLY)
                 {
                     tagVec.X = -1;
@@ -1710,7 +1710,7 @@ namespace DraraNex
             }
             else if (mTarget.X > mMouthX +60)
             {
-                tagRang = (float)Math.Abs(mTarget.X - mMouthX);
+                tagRang = Math.Abs(mTarget.X - mMouthX);
                 if (mMode == (int)ElravoMode.FLY)
                 {
                     tagVec.X = 1;
@@ -1896,7 +1896,7 @@ namespace DraraNex
                     mAcc.Y += tagVec.Y * ((CUtil.Rand % mDex) + 1) * 0.5f;
                 }
 
-                mSway += (float)Math.Abs(mAcc.X) * 0.125f;
+                mSway += Math.Abs(mAcc.X) * 0.125f;
             }
 
             // mJumpFlag 1 marks the first frame of a jump. It gives a single upward kick proportional to
@@ -1907,7 +1907,7 @@ namespace DraraNex
                 if (mMode != (int)ElravoMode.FLY)
                 {
                     //上昇（減速）
-                    mAcc.Y -= (float)Math.Abs((mPos.Y + 200) -mTarget.Y) * 0.03f;
+                    mAcc.Y -= Math.Abs((mPos.Y + 200) -mTarget.Y) * 0.03f;
                     if (mHp >= 80)
                     {
                         if (mAcc.Y < -10)
@@ -2081,7 +2081,7 @@ namespace DraraNex
                         // without one. Both reset mExp.
                         if (mExp == 100 || mExp == 200 || mExp == 300 || mExp == 400 || mExp == 500)
                         {
-                            mParaSprite.SetPreItem((int)(mExp / 100));
+                            mParaSprite.SetPreItem(mExp / 100);
                             mParaSprite.Open();
                             UIManager.mpInstance.ParaActhive(false);
                             mExp = 0;

@@ -145,7 +145,7 @@ namespace DraraNex
 									{
 										// Damage ranges from 2 to 2*mPow. mPow 4 gives 2, 4, 6 or
 										// 8. mPow must be at least 1.
-										mObj.mAtk.mDmg = (CUtil.Rand % (int)mObj.mPow + 1) * 2;
+										mObj.mAtk.mDmg = (CUtil.Rand % mObj.mPow + 1) * 2;
 										mObj.mAtk.mPos = mObj.mPos;
 										mObj.mAtk.mStg = mObj.mStg;
 										mObj.mAtk.mType = 1;

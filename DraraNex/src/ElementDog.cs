@@ -1067,13 +1067,13 @@ namespace DraraNex
                         mStateF = ElravoFState.Predation;
                     }
             }
-            tagRangY = (float)(System.Math.Abs(mPos.Y - mTarget.Y));
+            tagRangY = System.Math.Abs(mPos.Y - mTarget.Y);
             // Within 60 units of the mouth on either side, the distance counts as zero and the dog
             // turns its face instead of walking. This dead zone keeps it from jittering back and
             // forth over the target.
             if (mTarget.X < (mMouthX - 60))
             {
-                tagRang = (float)(System.Math.Abs(mMouthX - mTarget.X));
+                tagRang = System.Math.Abs(mMouthX - mTarget.X);
                 // The walking direction is only updated while mJumpFlag is 0, so a direction chosen
                 // before the jump is kept in the air.
                 if (mJumpFlag == 0)
@@ -1084,7 +1084,7 @@ namespace DraraNex
             }
             else if (mTarget.X > (mMouthX + 60))
             {
-                tagRang = (float)(System.Math.Abs(mTarget.X - mMouthX));
+                tagRang = System.Math.Abs(mTarget.X - mMouthX);
                 if (mJumpFlag == 0)
                 {
                     tagVec.X = 1;
@@ -1153,7 +1153,7 @@ namespace DraraNex
             if ((mState == 1) && (isRun == false) && (isDamage == false) && (isSit == false))
             {
                 mAcc.X += tagVec.X * ((CUtil.Rand % mDex) + 1) * .5f;
-                mSway += (float)(System.Math.Abs(mAcc.X) * 0.125f);
+                mSway += System.Math.Abs(mAcc.X) * 0.125f;
             }
  
             // When mJumpFlag is 1, one upward impulse is applied, scaled by the vertical gap to a point
@@ -1161,7 +1161,7 @@ namespace DraraNex
             // becomes 2, so the impulse happens once per jump.
             if (mJumpFlag == 1)
             {
-                mAcc.Y -= (float)(System.Math.Abs((mPos.Y + 200) - mTarget.Y) * .03f);
+                mAcc.Y -= System.Math.Abs((mPos.Y + 200) - mTarget.Y) * .03f;
                 mJumpFlag = 2;
                 mSway += 3;
             }

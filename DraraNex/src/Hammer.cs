@@ -119,7 +119,7 @@ namespace DraraNex
 				if (mWaitAtk == 0)
 				{
 					mObj.mAtk.mType = 1;//攻撃タイプ
-					mObj.mAtk.mDmg = (CUtil.Rand % (int)mObj.mPow + 1)*2;//ダメージ
+					mObj.mAtk.mDmg = (CUtil.Rand % mObj.mPow + 1)*2;//ダメージ
 					// The hit lands at the enemy's own position, every 180 frames, whether or not
 					// anything is near.
 					mObj.mAtk.mPos = mObj.mPos;//座標

@@ -267,9 +267,9 @@ namespace DraraNex
 					// two effects.
 					if( CUtil.Rand%6 == 0 ){
 						if( CUtil.Rand%2 == 0 ){
-							Pyg_SoundManager.mpInstance.PlaySound( (int)CSoundEffects.enzi4, 1.0f, true );
+							Pyg_SoundManager.mpInstance.PlaySound( CSoundEffects.enzi4, 1.0f, true );
 						}else{
-							Pyg_SoundManager.mpInstance.PlaySound( (int)CSoundEffects.hammer2, 1.0f, true );	
+							Pyg_SoundManager.mpInstance.PlaySound( CSoundEffects.hammer2, 1.0f, true );	
 						}
 					}
 				}

@@ -117,8 +117,8 @@ namespace DraraNex
 				}
 			}
 			
-			mCol = (int)mPtn_f_num[mAnmPtn][mAnmPtn2][0];
-			mRow = (int)mPtn_f_num[mAnmPtn][mAnmPtn2][1];
+			mCol = mPtn_f_num[mAnmPtn][mAnmPtn2][0];
+			mRow = mPtn_f_num[mAnmPtn][mAnmPtn2][1];
 
 			DmgUpdate();
 			this.UpdateSprite();

@@ -1395,7 +1395,7 @@ namespace DraraNex
 				mObjSprite[i].mId        = i;
 				mObjSprite[i].isLifeGage = true;
 				mObjSprite[i].mLife      = 30;
-				mObjSprite[i].OfsY       = (float)-20f;
+				mObjSprite[i].OfsY       = -20f;
 				mObjSprite[i].mAttr      = 2;
 				return mObjSprite[i];
 			}
@@ -2418,9 +2418,9 @@ namespace DraraNex
 						// X. For example 4 damage pushes by 12.
 						if(mSprite[mPlayerId].mPos.X > coll.mPos.X)//ｚキャラのよこ
 						{
-							mSprite[mPlayerId].AddVecX((float)coll.mDmg * (float)3f);
+							mSprite[mPlayerId].AddVecX((float)coll.mDmg * 3f);
 						}else{
-							mSprite[mPlayerId].AddVecX((float)-(coll.mDmg * 3.0f));
+							mSprite[mPlayerId].AddVecX(-(coll.mDmg * 3.0f));
 						}
 						return true;
 					}
@@ -3022,8 +3022,8 @@ namespace DraraNex
 			mLoadingSpr.mRange[1]      = mLoadingSpr.pSprite.GetTileHeight(0);
 			mLoadingSpr.Zdepth         = 0.2f;
 			mLoadingSpr.mRender        = true;
-			mLoadingSpr.mPos.X         = (float)480f;	   // 座標Ｘ
-			mLoadingSpr.mPos.Y         = (float)272f;	   
+			mLoadingSpr.mPos.X         = 480f;	   // 座標Ｘ
+			mLoadingSpr.mPos.Y         = 272f;	   
 
 		}
 		

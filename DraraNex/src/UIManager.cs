@@ -1152,17 +1152,17 @@ namespace DraraNex
 			// Splits the clamped day count into four digits, right to left. For 1234: ones 4 goes
 			// to mDateCount[2], tens 3 to [1], hundreds 2 to [3], thousands 1 to [4]. Each result
 			// is 0..9, so the +5 index stays within 5..14.
-			mDateCount[2].mCol = mDTIndex[(int)(mDate_s % 10) + 5][0];
-			mDateCount[2].mRow = mDTIndex[(int)(mDate_s % 10) + 5][1];
+			mDateCount[2].mCol = mDTIndex[(mDate_s % 10) + 5][0];
+			mDateCount[2].mRow = mDTIndex[(mDate_s % 10) + 5][1];
 			
-			mDateCount[1].mCol = mDTIndex[(int)((mDate_s % 100) / 10) + 5][0];
-			mDateCount[1].mRow = mDTIndex[(int)((mDate_s % 100) / 10) + 5][1];
+			mDateCount[1].mCol = mDTIndex[((mDate_s % 100) / 10) + 5][0];
+			mDateCount[1].mRow = mDTIndex[((mDate_s % 100) / 10) + 5][1];
 			
-			mDateCount[3].mCol = mDTIndex[(int)((mDate_s % 1000) / 100) + 5][0];
-			mDateCount[3].mRow = mDTIndex[(int)((mDate_s % 1000) / 100) + 5][1];
+			mDateCount[3].mCol = mDTIndex[((mDate_s % 1000) / 100) + 5][0];
+			mDateCount[3].mRow = mDTIndex[((mDate_s % 1000) / 100) + 5][1];
 			
-			mDateCount[4].mCol = mDTIndex[(int)((mDate_s % 10000) / 1000) + 5][0];
-			mDateCount[4].mRow = mDTIndex[(int)((mDate_s % 10000) / 1000) + 5][1];
+			mDateCount[4].mCol = mDTIndex[((mDate_s % 10000) / 1000) + 5][0];
+			mDateCount[4].mRow = mDTIndex[((mDate_s % 10000) / 1000) + 5][1];
 
 			mDateSpr[0].mPos.X = (ElravoApp.mpInstance.mStgWidth) + 290;
 			mDateSpr[1].mPos.X = (ElravoApp.mpInstance.mStgWidth) + 310;
@@ -1214,20 +1214,20 @@ namespace DraraNex
 			// digit is hp / 10000 with no modulo.
 			if(ElravoApp.mpInstance.isDebug == true)
 			{
-				mDebHp[0].mCol = mDTIndex[(int)(hp % 10) + 5][0];
-				mDebHp[0].mRow = mDTIndex[(int)(hp % 10) + 5][1];
+				mDebHp[0].mCol = mDTIndex[(hp % 10) + 5][0];
+				mDebHp[0].mRow = mDTIndex[(hp % 10) + 5][1];
 				
-				mDebHp[1].mCol = mDTIndex[(int)((hp % 100) / 10) + 5][0];
-				mDebHp[1].mRow = mDTIndex[(int)((hp % 100) / 10) + 5][1];
+				mDebHp[1].mCol = mDTIndex[((hp % 100) / 10) + 5][0];
+				mDebHp[1].mRow = mDTIndex[((hp % 100) / 10) + 5][1];
 				
-				mDebHp[2].mCol = mDTIndex[(int)((hp % 1000) / 100) + 5][0];
-				mDebHp[2].mRow = mDTIndex[(int)((hp % 1000) / 100) + 5][1];
+				mDebHp[2].mCol = mDTIndex[((hp % 1000) / 100) + 5][0];
+				mDebHp[2].mRow = mDTIndex[((hp % 1000) / 100) + 5][1];
 				
-				mDebHp[3].mCol = mDTIndex[(int)((hp % 10000) / 1000) + 5][0];
-				mDebHp[3].mRow = mDTIndex[(int)((hp % 10000) / 1000) + 5][1];
+				mDebHp[3].mCol = mDTIndex[((hp % 10000) / 1000) + 5][0];
+				mDebHp[3].mRow = mDTIndex[((hp % 10000) / 1000) + 5][1];
 				
-				mDebHp[4].mCol = mDTIndex[(int)((hp) / 10000) + 5][0];
-				mDebHp[4].mRow = mDTIndex[(int)((hp) / 10000) + 5][1];
+				mDebHp[4].mCol = mDTIndex[((hp) / 10000) + 5][0];
+				mDebHp[4].mRow = mDTIndex[((hp) / 10000) + 5][1];
 				
 				mDebHp[0].Update();
 				mDebHp[1].Update();
@@ -2329,17 +2329,17 @@ namespace DraraNex
 				mResultCome.mRow = 4;
 			}
 			
-			mResultDate[5].mCol = mDTIndex[(int)(days % 10) + 5][0];
-			mResultDate[5].mRow = mDTIndex[(int)(days % 10) + 5][1];
+			mResultDate[5].mCol = mDTIndex[(days % 10) + 5][0];
+			mResultDate[5].mRow = mDTIndex[(days % 10) + 5][1];
 			
-			mResultDate[6].mCol = mDTIndex[(int)((days % 100) / 10) + 5][0];
-			mResultDate[6].mRow = mDTIndex[(int)((days % 100) / 10) + 5][1];
+			mResultDate[6].mCol = mDTIndex[((days % 100) / 10) + 5][0];
+			mResultDate[6].mRow = mDTIndex[((days % 100) / 10) + 5][1];
 			
-			mResultDate[7].mCol = mDTIndex[(int)((days % 1000) / 100) + 5][0];
-			mResultDate[7].mRow = mDTIndex[(int)((days % 1000) / 100) + 5][1];
+			mResultDate[7].mCol = mDTIndex[((days % 1000) / 100) + 5][0];
+			mResultDate[7].mRow = mDTIndex[((days % 1000) / 100) + 5][1];
 			
-			mResultDate[8].mCol = mDTIndex[(int)((days % 10000) / 1000) + 5][0];
-			mResultDate[8].mRow = mDTIndex[(int)((days % 10000) / 1000) + 5][1];
+			mResultDate[8].mCol = mDTIndex[((days % 10000) / 1000) + 5][0];
+			mResultDate[8].mRow = mDTIndex[((days % 10000) / 1000) + 5][1];
 					
 			// The record digits are laid out right to left, like the day count. Slot 0 is a fixed
 			// tile, and the count includes it: fewer than 10 gives 2 sprites, fewer than 100 gives
@@ -2357,17 +2357,17 @@ namespace DraraNex
 			}
 			mResultDie[0].mCol = 3;
 			mResultDie[0].mRow = 3;
-			mResultDie[1].mCol = mDTIndex[(int)(die % 10) + 5][0];
-			mResultDie[1].mRow = mDTIndex[(int)(die % 10) + 5][1];
+			mResultDie[1].mCol = mDTIndex[(die % 10) + 5][0];
+			mResultDie[1].mRow = mDTIndex[(die % 10) + 5][1];
 			
-			mResultDie[2].mCol = mDTIndex[(int)((die % 100) / 10) + 5][0];
-			mResultDie[2].mRow = mDTIndex[(int)((die % 100) / 10) + 5][1];
+			mResultDie[2].mCol = mDTIndex[((die % 100) / 10) + 5][0];
+			mResultDie[2].mRow = mDTIndex[((die % 100) / 10) + 5][1];
 			
-			mResultDie[3].mCol = mDTIndex[(int)((die % 1000) / 100) + 5][0];
-			mResultDie[3].mRow = mDTIndex[(int)((die % 1000) / 100) + 5][1];
+			mResultDie[3].mCol = mDTIndex[((die % 1000) / 100) + 5][0];
+			mResultDie[3].mRow = mDTIndex[((die % 1000) / 100) + 5][1];
 			
-			mResultDie[4].mCol = mDTIndex[(int)((die % 10000) / 1000) + 5][0];
-			mResultDie[4].mRow = mDTIndex[(int)((die % 10000) / 1000) + 5][1];
+			mResultDie[4].mCol = mDTIndex[((die % 10000) / 1000) + 5][0];
+			mResultDie[4].mRow = mDTIndex[((die % 10000) / 1000) + 5][1];
 
 			mResultDie[0].mPos.X = ElravoApp.mpInstance.mStgWidth + 20 + 20 + ofs;
 			if(die < 10)
@@ -2415,17 +2415,17 @@ namespace DraraNex
 			
 			mResultDayRec[0].mCol = 0;
 			mResultDayRec[0].mRow = 1;
-			mResultDayRec[1].mCol = mDTIndex[(int)(daycount % 10) + 5][0];
-			mResultDayRec[1].mRow = mDTIndex[(int)(daycount % 10) + 5][1];
+			mResultDayRec[1].mCol = mDTIndex[(daycount % 10) + 5][0];
+			mResultDayRec[1].mRow = mDTIndex[(daycount % 10) + 5][1];
 			
-			mResultDayRec[2].mCol = mDTIndex[(int)((daycount % 100) / 10) + 5][0];
-			mResultDayRec[2].mRow = mDTIndex[(int)((daycount % 100) / 10) + 5][1];
+			mResultDayRec[2].mCol = mDTIndex[((daycount % 100) / 10) + 5][0];
+			mResultDayRec[2].mRow = mDTIndex[((daycount % 100) / 10) + 5][1];
 			
-			mResultDayRec[3].mCol = mDTIndex[(int)((daycount % 1000) / 100) + 5][0];
-			mResultDayRec[3].mRow = mDTIndex[(int)((daycount % 1000) / 100) + 5][1];
+			mResultDayRec[3].mCol = mDTIndex[((daycount % 1000) / 100) + 5][0];
+			mResultDayRec[3].mRow = mDTIndex[((daycount % 1000) / 100) + 5][1];
 			
-			mResultDayRec[4].mCol = mDTIndex[(int)((daycount % 10000) / 1000) + 5][0];
-			mResultDayRec[4].mRow = mDTIndex[(int)((daycount % 10000) / 1000) + 5][1];
+			mResultDayRec[4].mCol = mDTIndex[((daycount % 10000) / 1000) + 5][0];
+			mResultDayRec[4].mRow = mDTIndex[((daycount % 10000) / 1000) + 5][1];
 			
 			mResultDayRec[0].mPos.X = ElravoApp.mpInstance.mStgWidth + 20 + 20 + ofs;
 			if(daycount < 10)

@@ -91,7 +91,7 @@ namespace DraraNex
 				mAtk.mActive = true;
 				mAtk.mFrame = 1;
 				mAtk.mType = 2;
-				mAtk.mRange = (float)( mRange[0] * 0.6f );
+				mAtk.mRange = mRange[0] * 0.6f;
 				AtkManager.mpInstance.Add(mAtk);
 			}
 

@@ -563,8 +563,8 @@ namespace DraraNex
 			mpPosRect = new Pyg_RectF(posRect);
 			
 			// Pixel to uv rect conversion.
-			float d = (mpBatch as Pyg_BatchBase).TextureWidth;
-			float t1 = (mpBatch as Pyg_BatchBase).TextureHeight;
+			float d = mpBatch.TextureWidth;
+			float t1 = mpBatch.TextureHeight;
 			
 			mpTexRect = new Pyg_RectF(texRectInPixels);
 			// UV conversion here divides by the full texture size, while the own-batch Create
@@ -597,14 +597,14 @@ namespace DraraNex
 			Texture2D pTex = Pyg_Graphics.TextureMgr.GetTexture(texName);
 			int texId = Pyg_Graphics.TextureMgr.GetTextureID(texName);
 			
-			(mpBatch as Pyg_BatchBase).Init(4, true);
-			(mpBatch as Pyg_BatchBase).Create(pShader, pTex, texId);
+			mpBatch.Init(4, true);
+			mpBatch.Create(pShader, pTex, texId);
 			
-			Pyg_Graphics.BatchMgr.Add(mpBatch as Pyg_BatchBase);
+			Pyg_Graphics.BatchMgr.Add(mpBatch);
 			
 			// Pixel to uv rect conversion.
-			float d = (mpBatch as Pyg_BatchBase).TextureWidth;
-			float t1 = (mpBatch as Pyg_BatchBase).TextureHeight;
+			float d = mpBatch.TextureWidth;
+			float t1 = mpBatch.TextureHeight;
 			
 			mpTexRect = new Pyg_RectF(texRectInPixels);
 			// Example: on a 256-pixel-wide texture, pixel 255 maps to u = 255/255 = 1.0 here.
@@ -763,7 +763,7 @@ namespace DraraNex
 			if(!mbSharedBatch)
 			{
 				// Deregister batch from batch manager.
-				Pyg_Graphics.BatchMgr.RemoveBatch(mpBatch as Pyg_BatchBase);
+				Pyg_Graphics.BatchMgr.RemoveBatch(mpBatch);
 			}
 		}
 	}

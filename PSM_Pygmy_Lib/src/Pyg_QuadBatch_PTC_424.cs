@@ -144,7 +144,7 @@ namespace PSM_Pygmy_Lib
         protected override void SetupVertBuffForRender()
         {
             mpVertexBuffer[Pyg_BatchManager.miDrawIdx].SetVertices(
-                mpVertexData[Pyg_BatchManager.miDrawIdx] as Array
+                mpVertexData[Pyg_BatchManager.miDrawIdx]
                 );
             Pyg_Graphics.mpInstance.GContext.SetVertexBuffer(
                 0,
@@ -196,7 +196,7 @@ namespace PSM_Pygmy_Lib
         {
             Console.WriteLine("\t\t\t\t\t\t\t\tGBRend(): SetVerts");
             mpVertexBuffer[Pyg_BatchManager.miDrawIdx].SetVertices(
-                mpVertexData[Pyg_BatchManager.miDrawIdx] as Array
+                mpVertexData[Pyg_BatchManager.miDrawIdx]
                 );
 
             Console.WriteLine("\t\t\t\t\t\t\t\tGBRend(): GC.SVB");

@@ -221,7 +221,7 @@ namespace PSM_Pygmy_Lib
 			
 			String texName;
 			String[] splitString = filePath.Split('/');
-			texName = splitString[splitString.Length - 1] as String;
+			texName = splitString[splitString.Length - 1];
 			pTexInfo.mstrTexName = texName;
 			mpDictTextures_Names.Add(texName, pTexInfo);
 			

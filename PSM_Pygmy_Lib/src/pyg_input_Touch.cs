@@ -96,8 +96,8 @@ namespace PSM_Pygmy_Lib
             pFinger.miID = pTD.ID;
             // Touch coordinates are centred on zero from -0.5 to 0.5; adding 0.5 and scaling gives
             // pixels. Example: X 0 on a 960 wide screen gives 480.
-            pFinger.mfX = ((float)pTD.X + 0.5f) * Pyg_Graphics.mpInstance.GContext.Screen.Width;
-            pFinger.mfY = ((float)pTD.Y + 0.5f) * Pyg_Graphics.mpInstance.GContext.Screen.Height;
+            pFinger.mfX = (pTD.X + 0.5f) * Pyg_Graphics.mpInstance.GContext.Screen.Width;
+            pFinger.mfY = (pTD.Y + 0.5f) * Pyg_Graphics.mpInstance.GContext.Screen.Height;
             pFinger.mpStatus = pTD.Status;
             pFinger.muiTrackingID = muirgFingerIDLookup[pTD.ID % MAX_FINGER_IDs];
 

@@ -339,7 +339,7 @@ namespace PSM_Pygmy_Lib
 					// draw text before the icon tag
 					if( splitByNewLine2[index2].Length > 0 )
 					{
-						pImg.DrawText( splitByNewLine2[index2], mpTextColor, pFont, new ImagePosition((int)x, (int)y) );
+						pImg.DrawText( splitByNewLine2[index2], mpTextColor, pFont, new ImagePosition(x, y) );
 					
 						x += pFont.GetTextWidth( splitByNewLine2[index2] );
 					}
@@ -355,7 +355,7 @@ namespace PSM_Pygmy_Lib
 							ImageRect imgRect = new ImageRect((int)r.Left, (int)r.Top, (int)r.Width, (int)r.Height);
 							
 							Image img = mpIconsImg.Crop(imgRect);
-							ImagePosition imgPos = new ImagePosition((int)x, (int)y);
+							ImagePosition imgPos = new ImagePosition(x, y);
 							
 							pImg.DrawImage( img, imgPos );
 							img.Dispose();

@@ -273,7 +273,7 @@ namespace MeasurePerformance
 			
 			// Ticks divided by Stopwatch.Frequency give seconds; for example, 16.6 ms between ends
 			// gives an FPS of about 60.
-			float fDif = (float)( (float)miFrameDifOld / (float)Stopwatch.Frequency );
+			float fDif = (float)miFrameDifOld / (float)Stopwatch.Frequency;
 			float fDis =  1000*fDif;
 
 			mfFPSOld = 1/fDif;
@@ -282,14 +282,14 @@ namespace MeasurePerformance
 			// time.
 			int	miSectionDif = miTimeEnd - miTimeStart;
 
-			float fEndSecMS = (float)( (float)miSectionDif / (float)Stopwatch.Frequency );
+			float fEndSecMS = (float)miSectionDif / (float)Stopwatch.Frequency;
 			float fEndSecM =  1000 * fEndSecMS;
 
 			for ( int i = 0; i < miNumSections; i++ )
 			{
 				// Each section's share is the gap to the next stamp divided by the whole
 				// Start-to-End span.
-				mfTimePercent[i] = (float)( (float)( miPreTime[i + 1] - miPreTime[i] ) / (float)miSectionDif ); // Number between 0 and 1
+				mfTimePercent[i] = (float)( miPreTime[i + 1] - miPreTime[i] ) / (float)miSectionDif; // Number between 0 and 1
 				mfTimeMS[i] = mfTimePercent[i] * fEndSecM;
 			}
 
@@ -374,7 +374,7 @@ namespace MeasurePerformance
 		{
 			int	miTimeSpan = (int)mStopwatch.ElapsedTicks - miQuickSplitStart;
 
-			float fTimeSpaneSec = (float)( (float)miTimeSpan / (float)Stopwatch.Frequency ); // Returns seconds
+			float fTimeSpaneSec = (float)miTimeSpan / (float)Stopwatch.Frequency; // Returns seconds
 
 			float fTimeSpanMS = 1000.0f * fTimeSpaneSec;
 
