@@ -61,7 +61,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J14_TwoTapsOnAnOpenedJellyCollectItsItem()
+        public void TwoTapsOnAnOpenedJellyCollectItsItem()
         {
             Game.ToPlay();
             ParaSprite jelly = OpenJelly();
@@ -79,7 +79,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J15_ThirtyThousandPlayFramesMakeADayAndShowItsBanner()
+        public void ThirtyThousandPlayFramesMakeADayAndShowItsBanner()
         {
             Game.ToPlay();
             UI.FrameCount = 29998;
@@ -91,7 +91,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J16_ADeadPetBecomesAChrysalisThenAnAnimalThenAPetOfTheChosenElement()
+        public void ADeadPetBecomesAChrysalisThenAnAnimalThenAPetOfTheChosenElement()
         {
             Game.ToTitle();
             Game.Tap(830, 100);
@@ -114,7 +114,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J16_TappingTheChrysalisTeleportsItAndUsesUpACollectedItem()
+        public void TappingTheChrysalisTeleportsItAndUsesUpACollectedItem()
         {
             Game.ToPlay();
             CSaveData.mItemComp[7] = true;
@@ -131,7 +131,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J17_BookInPlayGivesUpTheDogThenTheChrysalis()
+        public void BookInPlayGivesUpTheDogThenTheChrysalis()
         {
             Game.ToPlay();
             TapBook();
@@ -145,7 +145,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J18_AfterEightDaysTheEndingIsTheGoodOneAndATapReturnsToTheTitle()
+        public void AfterEightDaysTheEndingIsTheGoodOneAndATapReturnsToTheTitle()
         {
             Game.ToPlay();
             UI.DayCount = 8;
@@ -175,7 +175,7 @@ namespace DraraNex.Tests
         }
 
         [Fact]
-        public void J19_AnEndedGameIsSavedAndReadBackByTheNextRun()
+        public void AnEndedGameIsSavedAndReadBackByTheNextRun()
         {
             Game.ToPlay();
             UI.DayCount = 3;
@@ -297,7 +297,7 @@ namespace DraraNex.Tests
             Assert.Equal(1, jelly.mState);
         }
 
-        // JOBS.md §4: ItemDelete(-1) at the end of a teleport with nothing reserved.
+        // ItemDelete(-1) at the end of a teleport with nothing reserved.
         [Fact]
         public void TeleportingTheChrysalisWithNothingCollectedDeletesNothing()
         {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DraraNex.Tests
 {
-    // Play with the pet (JOBS.md J8-J13): moving it, flick actions, faces, areas, power-ups and
+    // Play with the pet: moving it, flick actions, faces, areas, power-ups and
     // the autopilot. Every test starts at the first frame of play.
     public class PlayTests
     {

@@ -17,7 +17,7 @@ namespace DraraNex.Tests
             return (BgmPlayer)field.GetValue(Pyg_MusicManager.mpInstance);
         }
 
-        // J20: Book on the title opens the gallery; a link turns the page; a collected slot
+        // Book on the title opens the gallery; a link turns the page; a collected slot
         // shows its detail, which the close spot or a free tap shuts; Book closes the gallery.
         [Fact]
         public void BookOpensTheGalleryWhereACollectedItemShowsItsDetail()
@@ -51,7 +51,7 @@ namespace DraraNex.Tests
             Game.Until(() => Gallery.mState == 0, 2);
         }
 
-        // J20 rules: Book 2 opens the gallery only in play; a slot not yet collected opens no
+        // Book 2 opens the gallery only in play; a slot not yet collected opens no
         // detail.
         [Fact]
         public void Book2OpensTheGalleryOnlyInPlayAndAnEmptySlotShowsNothing()
@@ -74,7 +74,7 @@ namespace DraraNex.Tests
             Assert.False(Gallery.IsDetail);
         }
 
-        // J22: the title plays its song, Start stops it, and in play the loop bgm1 is restarted
+        // The title plays its song, Start stops it, and in play the loop bgm1 is restarted
         // on a coin toss each time the 4800-frame counter runs out.
         [Fact]
         public void TitleSongStopsAtStartAndPlayRestartsItsLoop()
@@ -97,7 +97,7 @@ namespace DraraNex.Tests
             Assert.Contains("bgm1.wav", Sound.Played);
         }
 
-        // J22 rules: the music manager keeps one track. Asking for the playing track starts
+        // The music manager keeps one track. Asking for the playing track starts
         // nothing; a stopped track plays again; another track stops the old one first.
         [Fact]
         public void MusicManagerKeepsOneTrackAndATruthfulStatus()
@@ -123,7 +123,7 @@ namespace DraraNex.Tests
             Assert.Equal(BgmStatus.Play, Music().Status);
         }
 
-        // J24 (a): the scene holds ten hearts; a friend dog in the viewed area sends one to the
+        // The scene holds ten hearts; a friend dog in the viewed area sends one to the
         // pet, which flies there and goes idle, and the dog waits about 2000 frames for the next.
         [Fact]
         public void AFriendDogsHeartFliesToThePetAndGoesIdle()
@@ -149,7 +149,7 @@ namespace DraraNex.Tests
             Assert.True(heart.mDist < 3);               // it arrived, not dropped
         }
 
-        // J24 (b, c): the areas are seeded, a sun that is taken comes back, and enemy element
+        // The areas are seeded, a sun that is taken comes back, and enemy element
         // dogs turn up in the viewed area.
         [Fact]
         public void TheWorldLivesOnTakenSunsReturnAndEnemiesTurnUp()
@@ -180,7 +180,7 @@ namespace DraraNex.Tests
             Assert.True(enemies() > before);
         }
 
-        // J24: a sun shakes the eight areas around it; the 8-wide rows do not wrap at their ends.
+        // A sun shakes the eight areas around it; the 8-wide rows do not wrap at their ends.
         [Fact]
         public void ASunShakesTheAreasAroundItButNotAcrossARowsEnd()
         {
