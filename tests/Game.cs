@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using PSM_Pygmy_Lib;
@@ -108,6 +109,19 @@ namespace DraraNex.Tests
             ToTitle(keepSave);
             Tap(716, 470);
             Until(() => UIManager.mpInstance.mState == 2);
+        }
+
+        // The start area is a lot. A few areas have residents that take the pet over (an owner
+        // that leads it, invaders, a hammer, waves); starts again until the area is an ordinary one.
+        public static void InAnOrdinaryArea(Action start)
+        {
+            for (int boot = 0; boot < 50; boot++)
+            {
+                start();
+                Stage area = StageManger.mpInstance.mStage[StageManger.mpInstance.mViewTargrt];
+                if (area.mpAnm.All(a => a is SunSprite) && area.mpDog.Count == 1 && !area.mpObj.Any(o => o is WaveSprite))
+                    return;
+            }
         }
 
         // Plays a touch script ("OFFSET STATUS X Y" lines, frames counted from now) to its end.

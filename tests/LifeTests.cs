@@ -93,10 +93,13 @@ namespace DraraNex.Tests
         [Fact]
         public void ADeadPetBecomesAChrysalisThenAnAnimalThenAPetOfTheChosenElement()
         {
-            Game.ToTitle();
-            Game.Tap(830, 100);
-            Game.Tap(716, 470);
-            Game.Until(() => UI.mState == 2);
+            Game.InAnOrdinaryArea(() =>
+            {
+                Game.ToTitle();
+                Game.Tap(830, 100);
+                Game.Tap(716, 470);
+                Game.Until(() => UI.mState == 2);
+            });
             Assert.Equal(2, UI.mSelectElement);
 
             Sprites.GetElravo().mHp = 0;
@@ -218,7 +221,7 @@ namespace DraraNex.Tests
         [Fact]
         public void AfterARebirthGivingUpHitsOnlyThePet()
         {
-            Game.ToPlay();
+            Game.InAnOrdinaryArea(() => Game.ToPlay());
             TapBook();
             PlayerAnimal().mHp = 10;
             Game.Until(() => PlayerAnimal() is UniqueAnimal, 100);

@@ -13,15 +13,7 @@ namespace DraraNex.Tests
     {
         public PlayTests()
         {
-            // The start area is a lot. A few areas have residents that take the pet over (an
-            // owner that leads it, invaders, a hammer, waves); start in an ordinary one.
-            for (int boot = 0; boot < 50; boot++)
-            {
-                Game.ToPlay();
-                Stage area = StageManger.mpInstance.mStage[Area];
-                if (area.mpAnm.All(a => a is SunSprite) && area.mpDog.Count == 1 && !area.mpObj.Any(o => o is WaveSprite))
-                    return;
-            }
+            Game.InAnOrdinaryArea(() => Game.ToPlay());
         }
 
         static BaseElravo Pet { get { return SpriteManager.mpInstance.GetElravo(); } }
@@ -280,11 +272,14 @@ namespace DraraNex.Tests
         [Fact]
         public void TwoMealsLeaveTwoWastes()
         {
+            // A meal takes about 8,000 frames to pass, long enough for the world's attacks to
+            // wear down the pet's starting health; full health carries it through both.
+            Pet.mHp = Pet.mHpMax;
             BodyManager body = BodyManager.mpInstance;
-            ObjSprite[] meals = StageManger.mpInstance.mStage.SelectMany(s => s.mpObj)
-                .Where(o => o.mActive && o.mType != ObjectType.Element && o.mType != ObjectType.Wave && o.mInfo[8] == 0).Take(2).ToArray();
-            foreach (ObjSprite food in meals)
+            for (int meal = 0; meal < 2; meal++)
             {
+                ObjSprite food = StageManger.mpInstance.mStage.SelectMany(s => s.mpObj)
+                    .First(o => o.mActive && o.mType != ObjectType.Element && o.mType != ObjectType.Wave && o.mInfo[8] == 0);
                 food.mActive = false;
                 body.AddFood(food);
                 Game.Until(() => !body.mFood.Any(f => f.mActive), 12000);

@@ -128,7 +128,7 @@ namespace DraraNex.Tests
         [Fact]
         public void AFriendDogsHeartFliesToThePetAndGoesIdle()
         {
-            Game.ToPlay();
+            Game.InAnOrdinaryArea(() => Game.ToPlay());
             FriendHeart[] hearts = UIManager.mpInstance.mHeartSpr;
             Assert.Equal(10, hearts.Count(h => h != null && h.mStep == 0));
 
