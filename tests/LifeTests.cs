@@ -198,7 +198,7 @@ namespace DraraNex.Tests
             Assert.True(CSaveData.mItemComp[7]);
         }
 
-        // Issue 7, slip 1: the day count of the first game carried over.
+        // The day count of the first game carried over.
         [Fact]
         public void TheSecondGameOfARunStartsAtDayZero()
         {
@@ -216,8 +216,7 @@ namespace DraraNex.Tests
             Assert.False(UI.isDate);
         }
 
-        // Issue 7, slip 2: the reborn pet's old animal slot, taken by another animal, stayed the
-        // player's.
+        // The reborn pet's old animal slot, taken by another animal, stayed the player's.
         [Fact]
         public void AfterARebirthGivingUpHitsOnlyThePet()
         {
@@ -235,7 +234,7 @@ namespace DraraNex.Tests
             Assert.False(deer.isDead);
         }
 
-        // Issue 7, slip 2, after the return to the title.
+        // The same, after the return to the title.
         [Fact]
         public void InTheSecondGameGivingUpHitsOnlyThePet()
         {
@@ -254,7 +253,7 @@ namespace DraraNex.Tests
             Assert.False(deer.isDead);
         }
 
-        // Issue 11: the title pet of the second title took no slot the touches reach.
+        // The title pet of the second title took no slot the touches reach.
         [Fact]
         public void AfterAGameEndsTheNewTitlePetSitsOnAFlickDown()
         {
