@@ -89,6 +89,9 @@ namespace DraraNex.Tests
             var textures = new Pyg_TextureManager();
             textures.LoadTexture("Application/res/menu/help_1.png");
             Assert.True(textures.IsTextureLoaded("help_1.png"));
+            // A second load under a name in use fails and leaves no texture behind.
+            Assert.Throws<System.ArgumentException>(() => textures.LoadTexture("Application/res/menu/help_1.png"));
+            Assert.Equal(1, textures.TextureCount);
             Assert.Equal(960, textures.GetTexture("help_1.png").Width);
 
             textures.RemoveTexture("help_1.png");

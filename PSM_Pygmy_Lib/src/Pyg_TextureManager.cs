@@ -217,13 +217,13 @@ namespace PSM_Pygmy_Lib
 			pTexInfo.mpTex = pNewTex;
 			pTexInfo.miTexID = miIDCounter;
 			
-			mpDictTextures_IDs.Add(miIDCounter++, pTexInfo);
-			
 			String texName;
 			String[] splitString = filePath.Split('/');
 			texName = splitString[splitString.Length - 1];
 			pTexInfo.mstrTexName = texName;
 			mpDictTextures_Names.Add(texName, pTexInfo);
+			
+			mpDictTextures_IDs.Add(miIDCounter++, pTexInfo);
 			
 			if(Pyg_Debug.mbDebug_TextureMemUsage)
 			{
