@@ -8,7 +8,8 @@ using Xunit;
 
 namespace DraraNex.Tests
 {
-    // The rules of the library that the game's jobs rest on: gestures, textures, shaders.
+    // The rules of the library that the game's jobs rest on: gestures, textures, shaders, and
+    // the game's button sprite that listens through them.
     public class LibraryTests
     {
         public LibraryTests()
@@ -101,6 +102,25 @@ namespace DraraNex.Tests
             textures.Release("help_1.png");
             textures.CleanUp();
             Assert.False(textures.IsTextureLoaded("help_1.png"));
+        }
+
+        [Fact]
+        public void AButtonSpriteListensOnItsTouchRectAndCanBeTurnedOffAndOn()
+        {
+            var batch = new Pyg_QuadBatch_PTC_424();
+            batch.Init(4, true);
+            batch.Create(Pyg_Graphics.ShaderMgr.GetShader("PygShaderBasic.cgx"), new Texture2D(64, 64, false, PixelFormat.Rgba), -1);
+            var sprite = new CSprite();
+            sprite.Create(batch, new Pyg_RectF(0, 0, 64, 64), new Pyg_RectF(0, 0, 100, 100), new Pyg_RectF(600, 400, 700, 500));
+            try
+            {
+                Assert.Equal(600f, sprite.ListenRect.Left);
+                sprite.IsEnabled = false;
+                sprite.IsEnabled = true;
+                Finger(TouchStatus.Down, 650, 450);
+                Finger(TouchStatus.Up, 650, 450);
+            }
+            finally { sprite.Destroy(); }
         }
 
         [Fact]

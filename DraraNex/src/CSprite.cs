@@ -109,6 +109,9 @@ namespace DraraNex
 			float texHeight = mpBatch.TextureHeight;
 			mpTexRect = new Pyg_RectF(texRectInPixels);
 			mpTexRect.ConvertPixelToRelative(texWidth, texHeight);
+			mpListener = new PSM_Pygmy_Lib.Pyg_GestureListener();
+			mpListener.Init(touchRect == null ? mpPosRect : touchRect);
+			PSM_Pygmy_Lib.Pyg_TouchInput.RegisterGestureListener(mpListener);
 			miState = 3;
 		}
 
@@ -138,6 +141,10 @@ namespace DraraNex
 			mpTexRect = new Pyg_RectF(texRectInPixels);
 			// Dividing by size minus one shifts texel coordinates slightly to avoid edge bleeding.
 			mpTexRect.ConvertPixelToRelative(texWidth - 1, texHeight - 1);	//테두리버그수정
+
+			mpListener = new PSM_Pygmy_Lib.Pyg_GestureListener();
+			mpListener.Init(mpPosRect);
+			PSM_Pygmy_Lib.Pyg_TouchInput.RegisterGestureListener(mpListener);
 
 			miState = 3;
 		}
@@ -221,6 +228,8 @@ namespace DraraNex
 
 		public void Destroy()
 		{
+			PSM_Pygmy_Lib.Pyg_TouchInput.DeregisterGestureListener(mpListener);
+
 			// Only a batch this sprite created is removed; a shared one stays with its owner.
 			if (!mbSharedBatch)
 			{
